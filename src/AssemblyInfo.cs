@@ -1,0 +1,4 @@
+using System.Reflection;
+using UnityEngine;
+
+[assembly: AssemblyVersion("0.0.0.0")]

@@ -1,0 +1,195 @@
+using UnityEngine;
+
+[System.Serializable]
+public class distributerS : MonoBehaviour {
+
+private GameObject container;
+public GameObject enemy;
+
+public GameObject chariot;
+public GameObject monster;
+public GameObject villian;
+
+private float x11, y11, z11;
+private Vector3 newPos11;
+private GameObject a11;
+private int s;
+
+public GameObject rock;
+public GameObject hero;
+public Transform hT;
+public GameObject health;
+public GameObject arrows;
+
+
+
+public GameObject interScene;
+public int scene;
+
+private int noofRocks;
+private int rockArea;
+private int hIntervels;
+
+public int ee;
+public float yyy;
+public float zzz;
+public float sss;
+
+void Start () {
+
+container = GameObject.Find("container");
+
+interScene = GameObject.Find ("interScene");
+
+scene = interScene.GetComponent<interSceneS>().scene;
+
+hero = GameObject.Find("hero");
+hT = hero.transform;
+
+	// Later battles spawn enemy waves more often (every 4.5, 4.3 and 4.1 seconds) but give health
+	// pickups less often (every 25, 30 and 35 seconds).
+	if (scene == 1){
+	InvokeRepeating("ene", 0, 4.5f);
+	hIntervels = 25;
+	}
+
+	if (scene == 2){
+	InvokeRepeating("ene", 0, 4.3f);
+	hIntervels = 30;
+	}
+
+	if (scene == 3){
+	InvokeRepeating("ene", 0, 4.1f); 
+	hIntervels = 35;
+	}
+
+	// Scene 0 sets no interval and so gets no health pickups.
+	if (scene != 0)InvokeRepeating ("health4hero", 3, hIntervels);
+}
+
+
+
+void ene () { 
+
+s = 0;
+// A wave places 15 enemies. A blocked spot is retried without counting, so the loop does not end
+// while the spawn area stays full.
+while (s < 15){
+x11 = Random.Range((hT.position.x - 4), (hT.position.x + 4)); 
+y11 = 3; 
+z11 = Random.Range((hT.position.z + 15), (hT.position.z + 30)); 
+newPos11 = new Vector3(x11, y11, z11); 
+
+// A spot counts as free only if nothing lies within 1.25 units of it.
+Collider[] hitColliders = Physics.OverlapSphere(newPos11, 1.25f);
+if (hitColliders.Length == 0){
+
+GameObject Ene = (GameObject)Instantiate(enemy, newPos11, Quaternion.Euler (0, 180, 0) ); 
+ // The enemy is checked for space at height 3 but placed at ground level, y = 0.
+ Vector3 v = Ene.transform.position; v.y = 0; Ene.transform.position = v; Ene.transform.parent = container.transform; 
+ee++;
+} else { s--;} 
+s++;
+}
+} 
+
+void monsterF(){
+
+// Once the boss stage starts, timed health drops stop and the fixed pickups placed here take over.
+CancelInvoke("health4hero");
+
+if (scene == 2){
+
+GameObject monster1 = (GameObject)Instantiate(monster, new Vector3(0, 0, 595), Quaternion.Euler (0, 180, 0)); 
+GameObject healthX1 = (GameObject)Instantiate(health, new Vector3(4, 0, 595), Quaternion.Euler (0, 0, 0)); 
+GameObject healthX2 = (GameObject)Instantiate(health, new Vector3(-4, 0, 595), Quaternion.Euler (0, 0, 0)); 
+
+}
+
+	if (scene == 3){
+
+GameObject monster2 = (GameObject)Instantiate(monster, new Vector3(0, 3.75f, 881.5f), Quaternion.Euler (0, 180, 0)); 
+GameObject healthY1 = (GameObject)Instantiate(health, new Vector3(4, 0, 395), Quaternion.Euler (0, 0, 0)); 
+GameObject healthY2 = (GameObject)Instantiate(health, new Vector3(-4, 0, 395), Quaternion.Euler (0, 0, 0)); 
+
+	}
+}
+
+void villianF(){
+
+GameObject villian1 = (GameObject)Instantiate(villian, new Vector3(0 , 14.63f, 968), Quaternion.Euler (0, 180, 0)); 
+GameObject healthX1 = (GameObject)Instantiate(health, new Vector3(-9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
+GameObject healthX2 = (GameObject)Instantiate(health, new Vector3(9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
+}
+
+void rocksSides(){
+
+// Scene 3 gets 300 rock pairs spread over 1200 units; the other scenes get 100 pairs over 400
+// units.
+if (scene != 3){
+noofRocks = 100;
+
+rockArea = 400;
+} else { noofRocks = 300;
+rockArea = 1200;
+}
+
+
+
+
+for (int i = 0; i < noofRocks; i++){
+float zZ = Random.Range(transform.position.z, transform.position.z + rockArea);
+
+int rotX = Random.Range (0, 360);
+
+float scaleX = Random.Range (0.1f, 0.9f);
+
+// Each rock is mirrored at x = -15 and x = 15 with the same depth, rotation and scale, so both
+// sides of the road match.
+GameObject a = (GameObject)Instantiate (rock, new Vector3(-15, 0, zZ), Quaternion.Euler (0, rotX, 0)); 
+a.transform.parent = container.transform; 
+
+
+GameObject b = (GameObject)Instantiate (rock, new Vector3(15, 0, zZ), Quaternion.Euler (0, rotX, 0));
+b.transform.parent = container.transform; 
+
+a.transform.localScale = new Vector3(scaleX, scaleX, scaleX);
+b.transform.localScale = new Vector3(scaleX, scaleX, scaleX);
+
+} 
+}
+
+void health4hero(){
+bool s = hero.GetComponent<heroS>().villian;
+
+
+float hX = Random.Range(hT.position.x - 1, hT.position.x + 1);
+float hY = 0;
+
+Vector3 hP = new Vector3(hX, hY, hT.position.z + 9);
+// No pickup is dropped while the hero's villian flag is set.
+if (s == false){
+GameObject h = (GameObject)Instantiate (health, hP, transform.rotation);
+// The pickup spawns 9 units ahead of the hero and is flagged as a one-time pickup.
+h.GetComponent<healthGeneratorS>().oneTimeH= true;
+
+
+}
+}
+
+void newChariot(){
+Instantiate(chariot, new Vector3(0, 0, hT.position.z + 50), Quaternion.Euler(0, 0, 0));
+
+
+}
+
+
+
+
+void s3Health (){
+
+
+
+
+}
+}
