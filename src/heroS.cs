@@ -1101,7 +1101,8 @@ public class heroS : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Main is not a Unity message, so these clip speeds only apply if something calls it.
+	/// The engine runs Main when the hero is loaded, as it does for these converted scripts, so these
+	/// clip speeds apply from the start.
 	/// </summary>
 	public virtual void  Main ()
 	{

@@ -1,0 +1,37 @@
+// Starts the host as a player would and gives the tests short ways to look at the scene.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play {
+	public readonly Host host;
+	public readonly string prefs = Path.GetTempFileName();
+	public readonly List<string> log = new List<string>();
+
+	// progress: the bahubaliVar stored before the start (0: a first run); more: other stored lines.
+	public Play (int progress = 0, bool android = false, string more = "") {
+		File.WriteAllText(prefs, (progress > 0 ? "bahubaliVar " + progress + "\n" : "") + more);
+		Engine.Output = log.Add;
+		host = new Host(prefs, android);
+	}
+
+	// Starts battle n from the title map with all three battles unlocked.
+	public static Play Battle (int n, bool android = false) {
+		Play p = new Play(3, android);
+		p.Run("click SkinPlay", "click war" + n, "wait 0.2");
+		return p;
+	}
+
+	public void Run (params string[] lines) { foreach (string l in lines) host.Run(l); }
+	public string Show () { return host.Show(); }
+	public static GameObject Find (string name) { return GameObject.Find(name); }
+	public static T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static heroS Hero { get { return Get<heroS>("hero"); } }
+	public static int Scene { get { return Get<interSceneS>("interScene").scene; } }
+
+	public void NoErrors () { Assert.DoesNotContain(log, l => l.Contains("Exception") || l.Contains("no receiver") || l.Contains("couldn't")); }
+}
