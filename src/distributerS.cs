@@ -65,6 +65,8 @@ hT = hero.transform;
 
 	// Scene 0 sets no interval and so gets no health pickups.
 	if (scene != 0)InvokeRepeating ("health4hero", 3, hIntervels);
+
+	rocksSides();
 }
 
 

@@ -89,7 +89,6 @@ public class heroS : UnityEngine.MonoBehaviour
 				{
 					myT.localEulerAngles = new UnityEngine.Vector3(myT.localEulerAngles.x, 90, myT.localEulerAngles.z);
 					atkSnd();
-					atkSnd();
 					// Random.Range on ints excludes the upper bound, so the result is 1 or 2. That
 					// gives a 50/50 choice between the two swing clips.
 					if (UnityEngine.Random.Range(1, 3) == 1)
@@ -548,10 +547,9 @@ public class heroS : UnityEngine.MonoBehaviour
 		heading = false;
 		stomaching = false;
 		crossing = false;
-		// The GUI value ends up 40 below its old value while health is 20 below. For example,
-		// healthH 200 gives health 180 and a GUI value of 160.
+		// Each hit takes 20 from health, and the GUI bar shows the new health.
 		health = (int)(((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH - 20);
-		((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = health - 20;
+		((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = health;
 		// The reward ad is offered at most twice (canReward 0 and 1), and only once health is at
 		// or below one eighth of the screen width.
 		if (canReward <= 1 && health <= UnityEngine.Screen.width / 8 && adcolony != null)
@@ -619,17 +617,19 @@ public class heroS : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs after the fall clip. It turns off touch input and the music, waits 1 s to report the
-	/// loss, then clears the remaining enemies.
+	/// Runs after the fall clip. It turns off touch input and the music, stops the waves and clears
+	/// the remaining enemies, then waits 1 s to report the loss. The clearing waits 0.1 s, so it
+	/// starts before the loss screen stops time.
 	/// </summary>
 	public virtual IEnumerator fallEnd ()
 	{
 		
 		android = false;
 		controller.GetComponent<UnityEngine.AudioSource>().Stop();
+		((distributerS)(controller.GetComponent(typeof(distributerS)))).CancelInvoke("ene");
+		StartCoroutine(deleteLeftOverE());
 		yield return new UnityEngine.WaitForSeconds(1);
 		controller.SendMessage("losed");
-		StartCoroutine(deleteLeftOverE());
 	}
 
 	/// <summary>

@@ -27,6 +27,14 @@ public class Play {
 	}
 
 	public void Run (params string[] lines) { foreach (string l in lines) host.Run(l); }
+
+	// Runs frames until the condition holds, at most the given seconds; says whether it held.
+	public bool Until (Func<bool> condition, float seconds) {
+		for (float t = 0; t < seconds; t += 0.02f) { if (condition()) return true; host.Wait(0.02f); }
+		return condition();
+	}
+
+	public static void ClearEnemies () { foreach (GameObject e in GameObject.FindGameObjectsWithTag("enemy")) UnityEngine.Object.Destroy(e); }
 	public string Show () { return host.Show(); }
 	public static GameObject Find (string name) { return GameObject.Find(name); }
 	public static T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -178,7 +178,7 @@ public static class Engine {
 		if (obj.destroyed) return;
 		obj.destroyed = true;
 		GameObject g = obj as GameObject;
-		if (g == null) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
+		if ((object)g == null) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
 		if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
 		foreach (Transform t in g.GetComponentsInChildren()) {
 			t.gameObject.destroyed = true;
