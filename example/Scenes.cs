@@ -90,8 +90,8 @@ public static class Scenes {
 		Box<SphereCollider>(c, true, V(0, 0.75f, 0), V(1.2f, 0, 0));
 		Clips(c, "walk 1 loop");
 		c.AddComponent<chariot>();
-		Box<CapsuleCollider>(Obj("holdR", 0.9f, 0.5f, 0.3f, c), true, Vector3.zero, V(0.5f, 1.5f, 0));
-		Box<CapsuleCollider>(Obj("holdL", -0.9f, 0.5f, 0.3f, c), true, Vector3.zero, V(0.5f, 1.5f, 0));
+		Box<CapsuleCollider>(Obj("holdR", 0.9f, 0.5f, 0.8f, c), true, Vector3.zero, V(0.5f, 1.5f, 0));
+		Box<CapsuleCollider>(Obj("holdL", -0.9f, 0.5f, 0.8f, c), true, Vector3.zero, V(0.5f, 1.5f, 0));
 		Obj("chariotCharPos", 0, 0.5f, 0, c);
 		Box<BoxCollider>(Obj("blades", 0, 0.5f, 1.3f, c), true, Vector3.zero, V(2, 1, 0.4f));
 		return c;
@@ -104,7 +104,7 @@ public static class Scenes {
 		Body(e, Vector3.zero).drag = 2;
 		Box<CapsuleCollider>(e, false, V(0, 0.9f, 0), V(0.25f, 1.8f, 0));
 		Box<BoxCollider>(e, false, V(0, 0.9f, 0), V(0.5f, 1.8f, 0.5f));
-		Clips(e, "walk 1 loop; stand 1 loop; attack 0.8 attackEnd@0.8; attack2 0.8 attack2End@0.8; dead 0.4 deadEnd@0.4");
+		Clips(e, "walk 1 loop; stand 1 loop; attack 0.8 attackEnd@0.8; attack2 0.8 attack2End@0.8; dead 0.08 deadEnd@0.08");
 		GameObject sword = Obj("swordEnemy", 0, 1, 0.5f, e);
 		Box<BoxCollider>(sword, true, Vector3.zero, V(0.3f, 0.3f, 0.8f)).enabled = false;
 		enemyA s = Fill(e.AddComponent<enemyA>(), "deadSnd1", "deadSnd2", "blood");

@@ -5,7 +5,7 @@ public class chariot : MonoBehaviour {
 
 	// Set by heroS when the hero mounts; enemyA reads it before it lets a hold take an enemy.
 	public bool runChariot;
-	public float speed = 3;
+	public float speed = 2;
 
 	public virtual void  Update (){
 

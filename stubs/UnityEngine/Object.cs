@@ -152,6 +152,8 @@ public class Transform : Component {
 			parentT = value;
 			if (value != null) value.children.Add(this);
 			position = p; rotation = r;
+			// A child put under a prefab is part of that prefab.
+			if (value != null && value.gameObject.prefab) Engine.Prefab(gameObject);
 		}
 	}
 

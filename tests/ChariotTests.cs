@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ChariotTests {
+
+	static Transform HeroT { get { return Play.Find("hero").transform; } }
+
+	// A battle with the waves stopped, so that only the enemies a test places are there.
+	static Play Quiet (int battle) {
+		Play p = Play.Battle(battle);
+		Play.Get<distributerS>("controller").CancelInvoke("ene");
+		Play.ClearEnemies();
+		p.Run("wait 0.02");
+		return p;
+	}
+
+	static enemyA Enemy (Vector3 at) {
+		GameObject prefab = Play.Get<distributerS>("controller").enemy;
+		return ((GameObject)Object.Instantiate(prefab, at, Quaternion.Euler(0, 180, 0))).GetComponent<enemyA>();
+	}
+
+	[Fact]
+	public void RidingTheChariotHooksKillsAndDismountsAtVillianPlace () {
+		Play p = Quiet(2);
+		heroS hero = Play.Hero;
+		HeroT.position = new Vector3(0, 0, 148.5f);
+		Assert.True(p.Until(() => hero.onCharoit, 1));
+		GameObject car = Play.Find("chariot");
+		Assert.True(car.GetComponent<chariot>().runChariot);
+		p.Run("wait 0.1");
+		Assert.Equal("onChariotSnd", Play.Get<AudioSource>("controller").clip.name);
+		float z = car.transform.position.z;
+		p.Run("wait 1");
+		Assert.InRange(car.transform.position.z - z, 1.9f, 2.1f);
+		Assert.Equal(Play.Find("chariotCharPos").transform.position, HeroT.position);
+
+		Transform holdR = Play.Find("holdR").transform;
+		enemyA hooked = Enemy(holdR.position + new Vector3(0.3f, 0, 0));
+		p.Run("wait 0.1");
+		Assert.True(hooked.closed1);
+		Assert.Equal(90, holdR.localEulerAngles.x);
+		p.Run("wait 0.5");
+		Assert.Equal(holdR.position, hooked.transform.position);
+		p.Run("press RightArrow");
+		Assert.Equal(45, HeroT.localEulerAngles.y);
+		p.Run("wait 0.04");
+		Assert.True(hooked.dying);
+		Assert.True(p.Until(() => hooked == null, 3));
+		Assert.Equal(0, holdR.localEulerAngles.x);
+		Assert.Equal(1, Play.Get<pointsS>("pointsInt").points);
+		p.Run("wait 1");
+		p.Run("press LeftArrow");
+		Assert.Equal(-45, HeroT.localEulerAngles.y);
+
+		enemyA cut = Enemy(Play.Find("blades").transform.position + new Vector3(0, -0.5f, 0.5f));
+		p.Run("wait 0.1");
+		Assert.True(cut.dying);
+
+		car.transform.position = new Vector3(0, 0, 558);
+		Assert.True(p.Until(() => !hero.onCharoit, 2));
+		p.Run("wait 0.04");
+		Assert.True(car == null);
+		Assert.Equal("ofChariotSnd", Play.Get<AudioSource>("controller").clip.name);
+		GameObject next = Play.Find("chariot(Clone)");
+		Assert.InRange(next.transform.position.z - HeroT.position.z, 49.9f, 50.1f);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void CatapultWakesWithinItsRangeThrowsAndHurts () {
+		Play p = Quiet(1);
+		heroS hero = Play.Hero;
+		GameObject[] catapults = Engine.Scene().Where(g => g.name == "catapult").ToArray();
+		HeroT.position = new Vector3(0, 0, 100);
+		hero.walking = false;
+		Assert.False(catapults[0].GetComponent<catapulS>().enabled);
+		Assert.True(p.Until(() => Play.Find("catapulBall(Clone)") != null, 1.1f));
+		Assert.True(catapults[0].GetComponent<catapulS>().enabled);
+		Assert.Null(catapults[0].GetComponent<hiderCatapul>());
+		Assert.True(p.Until(() => Play.Get<guiS>("GUI1").healthH < 400, 3));
+		Assert.Equal(380, Play.Get<guiS>("GUI1").healthH);
+		p.Run("wait 0.5");
+		Assert.True(HeroT.position.z < 97);
+		Assert.False(catapults[1].GetComponent<catapulS>().enabled);
+	}
+}
