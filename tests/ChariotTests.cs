@@ -6,23 +6,9 @@ public class ChariotTests {
 
 	static Transform HeroT { get { return Play.Find("hero").transform; } }
 
-	// A battle with the waves stopped, so that only the enemies a test places are there.
-	static Play Quiet (int battle) {
-		Play p = Play.Battle(battle);
-		Play.Get<distributerS>("controller").CancelInvoke("ene");
-		Play.ClearEnemies();
-		p.Run("wait 0.02");
-		return p;
-	}
-
-	static enemyA Enemy (Vector3 at) {
-		GameObject prefab = Play.Get<distributerS>("controller").enemy;
-		return ((GameObject)Object.Instantiate(prefab, at, Quaternion.Euler(0, 180, 0))).GetComponent<enemyA>();
-	}
-
 	[Fact]
 	public void RidingTheChariotHooksKillsAndDismountsAtVillianPlace () {
-		Play p = Quiet(2);
+		Play p = Play.Quiet(2);
 		heroS hero = Play.Hero;
 		HeroT.position = new Vector3(0, 0, 148.5f);
 		Assert.True(p.Until(() => hero.onCharoit, 1));
@@ -36,7 +22,7 @@ public class ChariotTests {
 		Assert.Equal(Play.Find("chariotCharPos").transform.position, HeroT.position);
 
 		Transform holdR = Play.Find("holdR").transform;
-		enemyA hooked = Enemy(holdR.position + new Vector3(0.3f, 0, 0));
+		enemyA hooked = Play.Enemy(holdR.position + new Vector3(0.3f, 0, 0));
 		p.Run("wait 0.1");
 		Assert.True(hooked.closed1);
 		Assert.Equal(90, holdR.localEulerAngles.x);
@@ -53,7 +39,7 @@ public class ChariotTests {
 		p.Run("press LeftArrow");
 		Assert.Equal(-45, HeroT.localEulerAngles.y);
 
-		enemyA cut = Enemy(Play.Find("blades").transform.position + new Vector3(0, -0.5f, 0.5f));
+		enemyA cut = Play.Enemy(Play.Find("blades").transform.position + new Vector3(0, -0.5f, 0.5f));
 		p.Run("wait 0.1");
 		Assert.True(cut.dying);
 
@@ -69,7 +55,7 @@ public class ChariotTests {
 
 	[Fact]
 	public void CatapultWakesWithinItsRangeThrowsAndHurts () {
-		Play p = Quiet(1);
+		Play p = Play.Quiet(1);
 		heroS hero = Play.Hero;
 		GameObject[] catapults = Engine.Scene().Where(g => g.name == "catapult").ToArray();
 		HeroT.position = new Vector3(0, 0, 100);

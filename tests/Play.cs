@@ -26,6 +26,20 @@ public class Play {
 		return p;
 	}
 
+	// A battle with the waves stopped, so that only the enemies a test places are there.
+	public static Play Quiet (int battle) {
+		Play p = Battle(battle);
+		Get<distributerS>("controller").CancelInvoke("ene");
+		ClearEnemies();
+		p.Run("wait 0.02");
+		return p;
+	}
+
+	public static enemyA Enemy (Vector3 at) {
+		GameObject prefab = Get<distributerS>("controller").enemy;
+		return ((GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.Euler(0, 180, 0))).GetComponent<enemyA>();
+	}
+
 	public void Run (params string[] lines) { foreach (string l in lines) host.Run(l); }
 
 	// Runs frames until the condition holds, at most the given seconds; says whether it held.
