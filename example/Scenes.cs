@@ -147,6 +147,8 @@ public static class Scenes {
 		s.c1 = new Color(1, 1, 1);
 		s.c2 = Color.red;
 		s.c3 = new Color(0.3f, 0.3f, 0.3f);
+		// Off in the prefab; monsterS.Start turns it on in scene 3.
+		s.balling = false;
 		return m;
 	}
 
@@ -293,8 +295,8 @@ public static class Scenes {
 			Fill(door.AddComponent<doorS>(), "snd");
 		}
 		if (scene == 3) {
-			Trigger("monsterChangeposTrig1", 0, 700, 10, 0.2f);
-			Trigger("monsterChangeposTrig2", 0, 800, 10, 0.2f);
+			Trigger("monsterChangeposTrig1", 0, 840, 10, 0.2f);
+			Trigger("monsterChangeposTrig2", 0, 870, 10, 0.2f);
 		}
 	}
 }
