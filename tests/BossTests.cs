@@ -74,6 +74,18 @@ public class BossTests {
 		Assert.True(Gui.guiDown.pixelInset.y < -5);
 	}
 
+	// Puts the hero before the monster and swings until a swing lands (its own attacks can knock
+	// him away or keep him in pain).
+	static bool Strike (Play p, monsterS monster) {
+		for (int i = 0; i < 10 && !monster.gapForPain; i++) {
+			p.Until(() => Play.Hero.standing, 10);
+			HeroT.rotation = Quaternion.identity;
+			HeroT.position = monster.transform.position - new Vector3(0, 0, 2.2f);
+			p.Run("wait 0.04", "press UpArrow", "wait 0.04");
+		}
+		return monster.gapForPain;
+	}
+
 	[Fact]
 	public void MonsterAttacksTakesSwordHitsAndDiesOpeningTheDoor () {
 		Play p = Arrive(2);
@@ -85,20 +97,15 @@ public class BossTests {
 		Gui.healthH = Play.Hero.health = 400;
 
 		Transform bar = monster.healthIn.transform;
-		Assert.True(p.Until(() => Play.Hero.standing, 10));
-		HeroT.rotation = Quaternion.identity;
-		HeroT.position = monster.transform.position - new Vector3(0, 0, 2.2f);
-		p.Run("wait 0.04", "press UpArrow", "wait 0.04");
-		Assert.True(monster.gapForPain);
+		Assert.True(Strike(p, monster));
 		Assert.Equal(monster.c2, monster.meshh.GetComponent<Renderer>().material.color);
 		p.Run("wait 0.6");
 		Assert.Equal(0.9f, bar.localScale.x, 3);
 
 		bar.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 		Assert.True(p.Until(() => !monster.gapForPain, 3));
-		Assert.True(p.Until(() => Play.Hero.standing, 10));
-		HeroT.position = monster.transform.position - new Vector3(0, 0, 2.2f);
-		p.Run("wait 0.04", "press UpArrow", "wait 0.6");
+		Assert.True(Strike(p, monster));
+		p.Run("wait 0.56");
 		Assert.Equal(0, bar.localScale.x);
 		Assert.True(monster.roaring);
 		GameObject door = Play.Find("door");
