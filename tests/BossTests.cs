@@ -26,7 +26,10 @@ public class BossTests {
 		Assert.True(Play.Get<ThirdPersonController>("hero").enabled);
 		int spawned = Play.Get<distributerS>("controller").ee;
 		enemyA left = Play.Enemy(new Vector3(20, 0, 570));
-		p.Run("wait 2.8");
+		enemyA inside = Play.Enemy(new Vector3(0, 0, 590));
+		p.Run("wait 0.1");
+		Assert.True(inside == null);
+		p.Run("wait 2.7");
 		Assert.True(left != null);
 		p.Run("wait 0.4");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("enemy"));
@@ -41,6 +44,10 @@ public class BossTests {
 		Assert.Equal(0.5f, Play.Get<SmoothFollow>("Main Camera").height, 3);
 		Assert.Equal(HeroT.position.y + 0.5f, cam.position.y, 3);
 		Assert.True(cam.position.z < HeroT.position.z);
+		// The boss's pickups are not one-time ones: they go once 1 unit behind, not 20.
+		HeroT.position = new Vector3(10, 0, 597);
+		p.Run("wait 3.1");
+		Assert.DoesNotContain(Engine.Scene(), g => g.name == "health(Clone)");
 		p.NoErrors();
 	}
 
@@ -149,6 +156,6 @@ public class BossTests {
 		Assert.Equal(HeroT.position.z + 50, Play.Find("hill").transform.position.z, 3);
 		Transform board = Play.Find("billboard").transform;
 		Vector3 toCam = (Play.Find("Main Camera").transform.position - board.position).normalized;
-		Assert.True(Vector3.Dot(board.forward, toCam) > 0.999f);
+		Assert.True((board.forward - toCam).magnitude < 0.01f);
 	}
 }

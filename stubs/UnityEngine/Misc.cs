@@ -18,10 +18,9 @@ public static class Screen {
 
 public enum KeyCode { Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
 
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+public enum TouchPhase { Began, Moved, Ended }
 
 public struct Touch {
-	public int fingerId;
 	public Vector2 position;
 	public TouchPhase phase;
 }

@@ -42,7 +42,7 @@ public class Collider : Behaviour {
 	internal virtual Vector3 Center { get { return Vector3.zero; } }
 	internal virtual Vector3 Size { get { return Vector3.one; } }
 
-	public Rigidbody attachedRigidbody { get {
+	internal Rigidbody attachedRigidbody { get {
 		for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; }
 		return null;
 	} }
