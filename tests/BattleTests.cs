@@ -83,6 +83,8 @@ public class BattleTests {
 	[Fact]
 	public void SwordHitsHurtAndAtZeroTheHeroFallsAndTheRetryMapShows () {
 		Play p = Play.Battle(1);
+		// No armour unlock, whose screen would stop time on the way.
+		Object.Destroy(Play.Find("unlocked"));
 		Assert.True(p.Until(() => Gui.hHealthIn.pixelInset.width < 400, 30));
 		// 20 a hit; two swords can land in one step.
 		Assert.Contains(Gui.hHealthIn.pixelInset.width, new float[] { 380, 360 });
@@ -108,7 +110,7 @@ public class BattleTests {
 		// No waves and no armour unlock, so that the hero runs on through the waits.
 		Play.Get<distributerS>("controller").CancelInvoke("ene");
 		Play.ClearEnemies();
-		UnityEngine.Object.Destroy(Play.Find("unlocked"));
+		Object.Destroy(Play.Find("unlocked"));
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 3.2f));
 		GameObject pickup = Play.Find("health(Clone)");
 		Assert.InRange(pickup.transform.position.z - HeroT.position.z, 8.9f, 9.1f);
