@@ -127,7 +127,7 @@ public static class Engine {
 	static void Load (IEnumerable<GameObject> loaded) {
 		List<MonoBehaviour> list = new List<MonoBehaviour>();
 		foreach (GameObject g in loaded) foreach (Component c in g.components) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
-		foreach (MonoBehaviour b in list) { b.awoken = true; Call(b, "Awake"); }
+		foreach (MonoBehaviour b in list) Call(b, "Awake");
 		foreach (MonoBehaviour b in list) Call(b, "Main");
 	}
 

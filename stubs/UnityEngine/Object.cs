@@ -92,8 +92,8 @@ public class Behaviour : Component {
 }
 
 public class MonoBehaviour : Behaviour {
-	internal bool awoken, started;
-	internal override void Cloned () { awoken = started = false; }
+	internal bool started;
+	internal override void Cloned () { started = false; }
 
 	public void Invoke (string methodName, float time) { Engine.invokes.Add(new Engine.Invoked { owner = this, method = methodName, due = Time.time + time, repeat = -1 }); }
 
