@@ -161,8 +161,10 @@ public static class Scenes {
 		health.tag = "health";
 		Box<SphereCollider>(health, true, V(0, 0.5f, 0), V(1, 0, 0));
 		health.AddComponent<healthGeneratorS>();
+		// The legging cloud reaches a hero 2 units before the monster, and leaves room beside the
+		// spot where it died to walk on between the side bars.
 		GameObject leggParticles = Prefab("leggParticles");
-		Box<BoxCollider>(leggParticles, true, V(0, 1, 0), V(8, 2, 8));
+		Box<BoxCollider>(leggParticles, true, V(0, 1, 0), V(3, 2, 3));
 		// No gravity rolls it down the hill, so the ball's body carries a velocity down the lane.
 		GameObject ballMonster = Prefab("BallMonster");
 		Body(ballMonster, V(0, -0.6f, -8));

@@ -713,9 +713,9 @@ public class heroS : UnityEngine.MonoBehaviour
 		}
 		if (aa.gameObject.tag == "health")
 		{
-			((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = health + 35;
+			((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH += 35;
 			UnityEngine.Object.Instantiate(rechargeSnd, myT.position, myT.rotation);
-			// The pickup adds 35 to health and then caps the GUI value at maxH.
+			// The pickup adds 35 to the GUI value and then caps it at maxH.
 			if (!(((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH <= maxH))
 				((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = maxH;
 			UnityEngine.Object.Destroy(aa.gameObject);

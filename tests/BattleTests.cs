@@ -114,13 +114,13 @@ public class BattleTests {
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 3.2f));
 		GameObject pickup = Play.Find("health(Clone)");
 		Assert.InRange(pickup.transform.position.z - HeroT.position.z, 8.9f, 9.1f);
-		Gui.healthH = Play.Hero.health = 100;
+		Gui.healthH = Play.Hero.health = 340;
 		pickup.transform.position = HeroT.position;
 		p.Run("wait 0.04");
-		Assert.Equal(135, Gui.healthH);
+		Assert.Equal(375, Gui.healthH);
 		Assert.True(pickup == null);
+		// The next one, with no hit between, adds 35 to the bar again, up to full.
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 31));
-		Play.Hero.health = 390;
 		Play.Find("health(Clone)").transform.position = HeroT.position;
 		p.Run("wait 0.04");
 		Assert.Equal(400, Gui.healthH);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,8 @@ public class BossTests {
 
 	// Battle n with the hero put just before villianPlace, and the boss arrived.
 	static Play Arrive (int battle) {
-		Play p = Play.Battle(battle);
+		Play p = new Play(battle);
+		p.Run("click SkinPlay", "click war" + battle, "wait 0.2");
 		HeroT.position = new Vector3(0, 0, (battle == 2 ? 560 : 380) - 0.5f);
 		p.Run("wait 0.1");
 		return p;
@@ -123,6 +125,17 @@ public class BossTests {
 		p.Run("wait 1");
 		Assert.NotNull(Play.Find("snd(Clone)"));
 		Assert.True(monster == null);
+
+		// He turns right, walks beside the spot where it fell, turns back and walks on to endLine.
+		Assert.True(p.Until(() => Play.Hero.standing, 3));
+		bool hurt = false;
+		p.Run("hold RightArrow", "wait 0.56", "release RightArrow", "wait 0.1", "hold UpArrow", "wait 0.84", "release UpArrow",
+			"hold LeftArrow", "wait 0.56", "release LeftArrow", "wait 0.1", "hold UpArrow");
+		Assert.True(p.Until(() => { hurt |= Play.Hero.paining; return HeroT.position.z > 640; }, 25));
+		Assert.False(hurt);
+		p.Run("release UpArrow", "wait 5.2");
+		foreach (string war in new[] { "button war1", "button war2", "button war3" }) Assert.Contains(war, p.Show());
+		Assert.Contains("bahubaliVar 3", File.ReadAllText(p.prefs));
 	}
 
 	[Fact]

@@ -54,20 +54,23 @@ public class ChariotTests {
 	}
 
 	[Fact]
-	public void CatapultWakesWithinItsRangeThrowsAndHurts () {
+	public void CatapultWakesWithinItsRangeThrowsAndHurtsAndARunningHeroGetsPast () {
 		Play p = Play.Quiet(1);
-		heroS hero = Play.Hero;
 		GameObject[] catapults = Engine.Scene().Where(g => g.name == "catapult").ToArray();
 		HeroT.position = new Vector3(0, 0, 100);
-		hero.walking = false;
 		Assert.False(catapults[0].GetComponent<catapulS>().enabled);
 		Assert.True(p.Until(() => Play.Find("catapulBall(Clone)") != null, 1.1f));
 		Assert.True(catapults[0].GetComponent<catapulS>().enabled);
 		Assert.Null(catapults[0].GetComponent<hiderCatapul>());
 		Assert.True(p.Until(() => Play.Get<guiS>("GUI1").healthH < 400, 3));
 		Assert.Equal(380, Play.Get<guiS>("GUI1").healthH);
+		float hitAt = HeroT.position.z;
 		p.Run("wait 0.5");
-		Assert.True(HeroT.position.z < 97);
+		Assert.True(HeroT.position.z < hitAt - 3);
+		// He gains ground between balls and, once out of its reach, no more come.
+		Assert.True(p.Until(() => HeroT.position.z > 160, 60));
+		p.Run("wait 14");
+		Assert.Null(Play.Find("catapulBall(Clone)"));
 		Assert.False(catapults[1].GetComponent<catapulS>().enabled);
 	}
 }
