@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class Host {
 
-	public Host (string prefsPath, bool android, int width = 800, int height = 480) {
+	public Host (string prefsPath, bool android, int width = 480, int height = 800) {
 		Scenes.android = android;
 		Screen.width = width;
 		Screen.height = height;

@@ -4,7 +4,7 @@ using System;
 
 static class Program {
 	static void Main (string[] args) {
-		int width = 800, height = 480;
+		int width = 480, height = 800;
 		bool android = false;
 		for (int i = 0; i < args.Length; i++) {
 			if (args[i] == "--android") android = true;

@@ -198,6 +198,11 @@ public static class Scenes {
 		controllerS c = Fill(controller.AddComponent<controllerS>());
 		c.titleBG = scene == 0;
 		c.android = android;
+		// A battle's music plays from load, as the Unity scene's AudioSource does.
+		if (scene > 0) {
+			controller.GetComponent<AudioSource>().clip = c.ofChariotSnd;
+			controller.GetComponent<AudioSource>().Play();
+		}
 		distributerS d = controller.AddComponent<distributerS>();
 		d.enemy = Enemy();
 		d.chariot = Chariot(Prefab("chariot"));

@@ -83,20 +83,22 @@ public class BattleTests {
 	[Fact]
 	public void SwordHitsHurtAndAtZeroTheHeroFallsAndTheRetryMapShows () {
 		Play p = Play.Battle(1);
+		AudioSource music = Play.Get<AudioSource>("controller");
+		Assert.True(music.isPlaying && music.clip.name == "ofChariotSnd");
 		// No armour unlock, whose screen would stop time on the way.
 		Object.Destroy(Play.Find("unlocked"));
-		Assert.True(p.Until(() => Gui.hHealthIn.pixelInset.width < 400, 30));
+		Assert.True(p.Until(() => Gui.hHealthIn.pixelInset.width < 240, 30));
 		// 20 a hit; two swords can land in one step.
-		Assert.Contains(Gui.hHealthIn.pixelInset.width, new float[] { 380, 360 });
+		Assert.Contains(Gui.hHealthIn.pixelInset.width, new float[] { 220, 200 });
 		Assert.True(Play.Find("hero").GetComponent<Animation>().IsPlaying("pain"));
 		Gui.healthH = 100;
 		Assert.True(p.Until(() => Play.Hero.falling, 60));
-		Assert.False(Play.Get<AudioSource>("controller").isPlaying);
+		Assert.True(p.Until(() => !music.isPlaying, 1.1f));
 		Assert.Equal(2, p.log.Count(l => l == "ad: no reward video available"));
 		Assert.True(p.Until(() => Time.timeScale == 0, 5));
 		p.Run("wait 0.2");
 		Assert.Contains("ad: interstitial asked for", p.log);
-		Assert.Equal("menuSnd", Play.Get<AudioSource>("controller").clip.name);
+		Assert.True(music.isPlaying && music.clip.name == "menuSnd");
 		Assert.Empty(Enemies);
 		string s = p.Show();
 		Assert.Contains("texture bgTitleMap", s);
@@ -114,16 +116,16 @@ public class BattleTests {
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 3.2f));
 		GameObject pickup = Play.Find("health(Clone)");
 		Assert.InRange(pickup.transform.position.z - HeroT.position.z, 8.9f, 9.1f);
-		Gui.healthH = Play.Hero.health = 340;
+		Gui.healthH = Play.Hero.health = 180;
 		pickup.transform.position = HeroT.position;
 		p.Run("wait 0.04");
-		Assert.Equal(375, Gui.healthH);
+		Assert.Equal(215, Gui.healthH);
 		Assert.True(pickup == null);
 		// The next one, with no hit between, adds 35 to the bar again, up to full.
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 31));
 		Play.Find("health(Clone)").transform.position = HeroT.position;
 		p.Run("wait 0.04");
-		Assert.Equal(400, Gui.healthH);
+		Assert.Equal(240, Gui.healthH);
 		Assert.True(p.Until(() => Play.Find("health(Clone)") != null, 31));
 		Play.Find("health(Clone)").transform.position = HeroT.position - new Vector3(0, 0, 25);
 		p.Run("wait 3.1");

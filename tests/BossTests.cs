@@ -102,8 +102,8 @@ public class BossTests {
 		HeroT.position = monster.transform.position - new Vector3(0, 0, 8);
 		Assert.True(p.Until(() => monster.legging || monster.clapping || monster.tailing || monster.firing || monster.roaring || monster.walking, 20));
 		Assert.True(monster.ready);
-		Assert.True(p.Until(() => Gui.healthH < 400, 40));
-		Gui.healthH = Play.Hero.health = 400;
+		Assert.True(p.Until(() => Gui.healthH < 240, 40));
+		Gui.healthH = Play.Hero.health = 240;
 
 		Transform bar = monster.healthIn.transform;
 		Assert.True(Strike(p, monster));
@@ -144,7 +144,7 @@ public class BossTests {
 		GameObject monster = Play.Find("monster1(Clone)");
 		Assert.True(Play.Get<monsterS>("monster1(Clone)").balling);
 		HeroT.position = new Vector3(0, 0, 835);
-		Assert.True(p.Until(() => Gui.healthH < 400, 30));
+		Assert.True(p.Until(() => Gui.healthH < 240, 30));
 		HeroT.position = new Vector3(0, 0, 839.7f);
 		p.Run("wait 0.1");
 		Assert.Equal(new Vector3(0, 7.35f, 902), monster.transform.position);

@@ -62,8 +62,8 @@ public class ChariotTests {
 		Assert.True(p.Until(() => Play.Find("catapulBall(Clone)") != null, 1.1f));
 		Assert.True(catapults[0].GetComponent<catapulS>().enabled);
 		Assert.Null(catapults[0].GetComponent<hiderCatapul>());
-		Assert.True(p.Until(() => Play.Get<guiS>("GUI1").healthH < 400, 3));
-		Assert.Equal(380, Play.Get<guiS>("GUI1").healthH);
+		Assert.True(p.Until(() => Play.Get<guiS>("GUI1").healthH < 240, 3));
+		Assert.Equal(220, Play.Get<guiS>("GUI1").healthH);
 		float hitAt = HeroT.position.z;
 		p.Run("wait 0.5");
 		Assert.True(HeroT.position.z < hitAt - 3);

@@ -45,6 +45,7 @@ public class MenuTests {
 		Play p = new Play(progress);
 		p.Run("click SkinPlay");
 		for (int n = 1; n <= 3; n++) Assert.Equal(n <= progress, p.Show().Contains("button war" + n));
+		Play.AllOnScreen();
 		p.Run("click war" + war, "wait 0.5");
 		Assert.Equal(war, Play.Scene);
 		Assert.Equal(1, Time.timeScale);

@@ -50,6 +50,7 @@ public class Play {
 
 	public static void ClearEnemies () { foreach (GameObject e in GameObject.FindGameObjectsWithTag("enemy")) UnityEngine.Object.Destroy(e); }
 	public string Show () { return host.Show(); }
+	public static void AllOnScreen () { Assert.All(Engine.drawn, d => Assert.True(d.rect.x + d.rect.width <= Screen.width && d.rect.y + d.rect.height <= Screen.height, d.name)); }
 	public static GameObject Find (string name) { return GameObject.Find(name); }
 	public static T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static heroS Hero { get { return Get<heroS>("hero"); } }

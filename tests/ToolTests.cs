@@ -20,6 +20,7 @@ public class ToolTests {
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("texture " + picture, p.Show());
 		Assert.Contains("button continu", p.Show());
+		Play.AllOnScreen();
 		p.Run("click continu");
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("texture " + picture, p.Show());

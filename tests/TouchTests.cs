@@ -49,7 +49,7 @@ public class TouchTests {
 		HeroT.position = new Vector3(0, 0, 559.5f);
 		p.Run("wait 2.5");
 		Vector3 from = HeroT.position;
-		p.Run("swipe 250 250 400 400");
+		p.Run("swipe 150 150 240 240");
 		Assert.True(HeroT.position.x > from.x + 0.1f);
 		Assert.Equal(45, HeroT.rotation.eulerAngles.y, 1);
 		Assert.False(Play.Hero.walking);
@@ -61,7 +61,7 @@ public class TouchTests {
 		monsterS monster = Play.Get<monsterS>("monster1(Clone)");
 		HeroT.rotation = Quaternion.identity;
 		HeroT.position = monster.transform.position - new Vector3(0, 0, 2.2f);
-		p.Run("touch 600 250", "wait 0.04");
+		p.Run("touch 380 166", "wait 0.04");
 		Assert.True(Play.Get<BoxCollider>("swordHero").enabled);
 		Assert.True(monster.gapForPain);
 	}
