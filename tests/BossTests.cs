@@ -84,9 +84,10 @@ public class BossTests {
 	}
 
 	// Puts the hero before the monster and swings until a swing lands (its own attacks can knock
-	// him away or keep him in pain).
+	// him away or keep him in pain, so his health is filled for each try).
 	static bool Strike (Play p, monsterS monster) {
 		for (int i = 0; i < 10 && !monster.gapForPain; i++) {
+			Gui.healthH = Play.Hero.health = 240;
 			p.Until(() => Play.Hero.standing, 10);
 			HeroT.rotation = Quaternion.identity;
 			HeroT.position = monster.transform.position - new Vector3(0, 0, 2.2f);
@@ -103,7 +104,6 @@ public class BossTests {
 		Assert.True(p.Until(() => monster.legging || monster.clapping || monster.tailing || monster.firing || monster.roaring || monster.walking, 20));
 		Assert.True(monster.ready);
 		Assert.True(p.Until(() => Gui.healthH < 240, 40));
-		Gui.healthH = Play.Hero.health = 240;
 
 		Transform bar = monster.healthIn.transform;
 		Assert.True(Strike(p, monster));
@@ -128,10 +128,11 @@ public class BossTests {
 
 		// He turns right, walks beside the spot where it fell, turns back and walks on to endLine.
 		Assert.True(p.Until(() => Play.Hero.standing, 3));
+		float health = Gui.healthH;
 		bool hurt = false;
 		p.Run("hold RightArrow", "wait 0.56", "release RightArrow", "wait 0.1", "hold UpArrow", "wait 0.84", "release UpArrow",
 			"hold LeftArrow", "wait 0.56", "release LeftArrow", "wait 0.1", "hold UpArrow");
-		Assert.True(p.Until(() => { hurt |= Play.Hero.paining; return HeroT.position.z > 640; }, 25));
+		Assert.True(p.Until(() => { hurt |= Gui.healthH < health; health = Gui.healthH; return HeroT.position.z > 640; }, 25));
 		Assert.False(hurt);
 		p.Run("release UpArrow", "wait 5.2");
 		foreach (string war in new[] { "button war1", "button war2", "button war3" }) Assert.Contains(war, p.Show());
