@@ -194,14 +194,14 @@ public static class Scenes {
 		foreach (string ad in new[] { "admob", "BtnPlayVideoZone1", "BtnLaunchV4VC" }) Obj(ad).AddComponent<adStandIn>();
 
 		GameObject controller = Obj("controller");
-		controller.AddComponent<AudioSource>();
+		AudioSource music = controller.AddComponent<AudioSource>();
 		controllerS c = Fill(controller.AddComponent<controllerS>());
 		c.titleBG = scene == 0;
 		c.android = android;
 		// A battle's music plays from load, as the Unity scene's AudioSource does.
 		if (scene > 0) {
-			controller.GetComponent<AudioSource>().clip = c.ofChariotSnd;
-			controller.GetComponent<AudioSource>().Play();
+			music.clip = c.ofChariotSnd;
+			music.Play();
 		}
 		distributerS d = controller.AddComponent<distributerS>();
 		d.enemy = Enemy();
