@@ -10,8 +10,7 @@ public class BossTests {
 
 	// Battle n with the hero put just before villianPlace, and the boss arrived.
 	static Play Arrive (int battle) {
-		Play p = new Play(battle);
-		p.Run("click SkinPlay", "click war" + battle, "wait 0.2");
+		Play p = Play.Battle(battle, false, battle);
 		HeroT.position = new Vector3(0, 0, (battle == 2 ? 560 : 380) - 0.5f);
 		p.Run("wait 0.1");
 		return p;

@@ -19,9 +19,9 @@ public class Play {
 		host = new Host(prefs, android);
 	}
 
-	// Starts battle n from the title map with all three battles unlocked.
-	public static Play Battle (int n, bool android = false) {
-		Play p = new Play(3, android);
+	// Starts battle n from the title map, with all three battles unlocked unless progress says less.
+	public static Play Battle (int n, bool android = false, int progress = 3) {
+		Play p = new Play(progress, android);
 		p.Run("click SkinPlay", "click war" + n, "wait 0.2");
 		return p;
 	}
