@@ -282,7 +282,7 @@ Destroy(add);
 /// </summary>
 IEnumerator endOfLineFun (){
 	
-if (scene == 1)	PlayerPrefs.SetInt("bahubaliVar", 2);
+if (scene == 1 && PlayerPrefs.GetInt("bahubaliVar") < 2)	PlayerPrefs.SetInt("bahubaliVar", 2);
 
 // Scene 3 also stores 3, so the highest unlock stays at 3 after the last battle.
 if (scene >= 2) PlayerPrefs.SetInt("bahubaliVar", 3);

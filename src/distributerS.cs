@@ -74,9 +74,10 @@ hT = hero.transform;
 void ene () { 
 
 s = 0;
-// A wave places 15 enemies. A blocked spot is retried without counting, so the loop does not end
-// while the spawn area stays full.
-while (s < 15){
+int tries = 0;
+// A wave places 15 enemies. A blocked spot is retried without counting, up to 150 tries in all, so
+// a spawn area that stays full ends the wave early.
+while (s < 15 && tries++ < 150){
 x11 = Random.Range((hT.position.x - 4), (hT.position.x + 4)); 
 y11 = 3; 
 z11 = Random.Range((hT.position.z + 15), (hT.position.z + 30)); 

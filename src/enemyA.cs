@@ -377,7 +377,7 @@ public class enemyA : MonoBehaviour {
 		holdL= aa.gameObject;
 		}}
 		
-		if(aa.transform.localRotation.x== 90){
+		if(aa.transform.localEulerAngles.x== 90){
 		chariotFull= true;
 		
 		

@@ -20,8 +20,8 @@ public virtual void Update() {
     deltaTime += Time.deltaTime;
     deltaTime /=2.0f;
     
-    // This smoothed value is overwritten whenever a refresh interval ends. Example: 15 frames at
-    // rate 4 gives 60.
+    // This smoothed value is overwritten whenever a refresh interval ends, and the text shows the
+    // counted rate updateRate times a second. Example: 15 frames at rate 4 gives 60.
     fpss= 1.0f/deltaTime;
     ++frameCount;
     
@@ -29,9 +29,9 @@ public virtual void Update() {
 	    nextUpdate = Time.time + 1.0f/updateRate;
 	    fpss= frameCount * updateRate;
 	    frameCount = 0;
-    }
     	txt2no = fpss.ToString();
 	GetComponent<GUIText>().text = txt2no;
+    }
 }
  
  

@@ -72,10 +72,11 @@ public class titleCam : MonoBehaviour {
 		}
 
 
-		// Past the last waypoint, loads "scene1"; removing the script first keeps FixedUpdate from
-		// indexing outside the array.
+		// Past the last waypoint, loads "scene1"; the script is disabled at once, as Destroy waits for
+		// the end of the frame, so no later FixedUpdate indexes outside the array.
 		if(currentWaypoint == waypoints.Length){ 
 
+			enabled = false;
 			Destroy(this); 
 			Application.LoadLevel("scene1");
 

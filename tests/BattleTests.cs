@@ -132,9 +132,12 @@ public class BattleTests {
 		Assert.Null(Play.Find("health(Clone)"));
 	}
 
-	[Fact]
-	public void EndLineUnlocksTheNextBattleAndCarriesThePoints () {
-		Play p = new Play(2);
+	// Battle 1 unlocks battle 2, and keeps battle 3 open once it was.
+	[Theory]
+	[InlineData(2, 2)]
+	[InlineData(3, 3)]
+	public void EndLineUnlocksTheNextBattleAndCarriesThePoints (int progress, int unlocked) {
+		Play p = new Play(progress);
 		p.Run("click SkinPlay", "click war1", "wait 0.2");
 		Play.ClearEnemies();
 		HeroT.position = new Vector3(0, 0, 399.5f);
@@ -144,16 +147,16 @@ public class BattleTests {
 		Assert.DoesNotContain("bahubaliVar 2", File.ReadAllText(p.prefs).Replace("bahubaliVar 2\n", "x"));
 		p.Run("wait 0.3");
 		Assert.Equal("endOfLineSnd", Play.Get<AudioSource>("controller").clip.name);
-		Assert.Contains("bahubaliVar 2", File.ReadAllText(p.prefs));
+		Assert.Contains("bahubaliVar " + unlocked, File.ReadAllText(p.prefs));
 		Play.ClearEnemies();
 		Play.Get<pointsS>("pointsInt").points = 5;
 		p.Run("wait 4.8");
 		Assert.DoesNotContain("button war2", p.Show());
 		p.Run("wait 0.3");
 		Assert.Equal(spawned, Play.Get<distributerS>("controller").ee);
-		Assert.Contains("button war2", p.Show());
-		p.Run("click war2", "wait 0.3");
-		Assert.Equal(2, Play.Scene);
+		Assert.Contains("button war" + unlocked, p.Show());
+		p.Run("click war" + unlocked, "wait 0.3");
+		Assert.Equal(unlocked, Play.Scene);
 		Assert.Contains("pointsStored 5", File.ReadAllText(p.prefs));
 		Assert.Equal("5", Play.Get<GUIText>("pointsInt").text);
 	}

@@ -25,6 +25,7 @@ public class ChariotTests {
 		enemyA hooked = Play.Enemy(holdR.position + new Vector3(0.3f, 0, 0));
 		p.Run("wait 0.1");
 		Assert.True(hooked.closed1);
+		Assert.True(hooked.chariotFull);
 		Assert.Equal(90, holdR.localEulerAngles.x);
 		p.Run("wait 0.5");
 		Assert.Equal(holdR.position, hooked.transform.position);

@@ -110,6 +110,6 @@ public class MenuTests {
 		string first = Play.Get<GUIText>("frame").text;
 		p.Run("wait 1");
 		Assert.NotEqual(first, Play.Get<GUIText>("frame").text);
-		Assert.Equal("50", Play.Get<GUIText>("frame").text);
+		Assert.Equal("52", Play.Get<GUIText>("frame").text);
 	}
 }
