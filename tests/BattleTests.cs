@@ -90,6 +90,7 @@ public class BattleTests {
 		Assert.True(p.Until(() => Gui.hHealthIn.pixelInset.width < 240, 30));
 		// 20 a hit; two swords can land in one step.
 		Assert.Contains(Gui.hHealthIn.pixelInset.width, new float[] { 220, 200 });
+		Assert.Equal(Play.Hero.health, Gui.healthH);
 		Assert.True(Play.Find("hero").GetComponent<Animation>().IsPlaying("pain"));
 		Gui.healthH = 100;
 		Assert.True(p.Until(() => Play.Hero.falling, 60));
