@@ -262,18 +262,18 @@ public class enemyA : MonoBehaviour {
 	/// OnTriggerEnter is a coroutine so the cloth branch can wait one second before it destroys the
 	/// enemy.
 	/// </summary>
-	public virtual IEnumerator OnTriggerEnter(Collider aa) {
-		if(aa.gameObject.name=="ballR" || aa.gameObject.name=="ballL"){
+	public virtual IEnumerator OnTriggerEnter(Collider other) {
+		if(other.gameObject.name=="ballR" || other.gameObject.name=="ballL"){
 		myT.LookAt(hT.position);
-		myRigid.velocity= aa.transform.right * 5;
+		myRigid.velocity= other.transform.right * 5;
 		walking= false;
 		standing=false;
 		dying= true;
 		myAni.Play("dead");
 		
 		}
-		if(aa.gameObject.name== "blades" ){
-		myT.LookAt(aa.transform.position);
+		if(other.gameObject.name== "blades" ){
+		myT.LookAt(other.transform.position);
 		myRigid.velocity= myT.forward * -15;
 		Destroy(GetComponent(typeof(BoxCollider)));
 		walking= false;
@@ -285,7 +285,7 @@ public class enemyA : MonoBehaviour {
 		}
 		
 		
-		if(aa.gameObject.name=="cloth(Clone)"){
+		if(other.gameObject.name=="cloth(Clone)"){
 		canMov= false;
 		myRigid.isKinematic= true;
 		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius= 0.3f;
@@ -297,7 +297,7 @@ public class enemyA : MonoBehaviour {
 		
 	
 		
-		if(aa.gameObject.tag=="arrowH"){
+		if(other.gameObject.tag=="arrowH"){
 		walking= false;
 		standing=false;
 		dying= true;
@@ -308,16 +308,16 @@ public class enemyA : MonoBehaviour {
 		
 		
 		
-		if(aa.gameObject.name=="holdR" ) {
+		if(other.gameObject.name=="holdR" ) {
 		// Only an upright hold on a running chariot can take the enemy. The hold is then laid at
 		// 90 degrees with an enlarged collider, which marks it as occupied.
-		if(aa.transform.localEulerAngles.x== 0 && ((chariot)aa.transform.parent.GetComponent(typeof(chariot))).runChariot== true){
+		if(other.transform.localEulerAngles.x== 0 && ((chariot)other.transform.parent.GetComponent(typeof(chariot))).runChariot== true){
 				
 		 
 		
 		canMov= false;
 		closed1= true;
-		toFollow=  aa.gameObject;
+		toFollow=  other.gameObject;
 		
 		
 		// The capsule is removed so the carried body does not collide with the chariot.
@@ -334,24 +334,24 @@ public class enemyA : MonoBehaviour {
 		Vector3 myAngY = myT.localEulerAngles;
 		myAngY.y= 225;
 		myT.localEulerAngles = myAngY;
-		Vector3 holdAng = aa.transform.localEulerAngles;
+		Vector3 holdAng = other.transform.localEulerAngles;
 		holdAng.x= 90;
-		aa.transform.localEulerAngles = holdAng;
-		((CapsuleCollider)aa.GetComponent(typeof(CapsuleCollider))).radius= 1;
-		((CapsuleCollider)aa.GetComponent(typeof(CapsuleCollider))).height= 7;
+		other.transform.localEulerAngles = holdAng;
+		((CapsuleCollider)other.GetComponent(typeof(CapsuleCollider))).radius= 1;
+		((CapsuleCollider)other.GetComponent(typeof(CapsuleCollider))).height= 7;
 		
 		
-		holdR= aa.gameObject;
+		holdR= other.gameObject;
 		}}
 		
 		
-		if(aa.gameObject.name=="holdL" ) {
-		if(aa.transform.localEulerAngles.x== 0 && ((chariot)aa.transform.parent.GetComponent(typeof(chariot))).runChariot== true){
+		if(other.gameObject.name=="holdL" ) {
+		if(other.transform.localEulerAngles.x== 0 && ((chariot)other.transform.parent.GetComponent(typeof(chariot))).runChariot== true){
 				
 		
 		canMov= false;
 		closed1= true;
-		toFollow=  aa.gameObject;
+		toFollow=  other.gameObject;
 		
 		
 		Destroy(GetComponent(typeof(CapsuleCollider)));
@@ -367,23 +367,23 @@ public class enemyA : MonoBehaviour {
 		Vector3 myAngY = myT.localEulerAngles;
 		myAngY.y= 135;
 		myT.localEulerAngles = myAngY;
-		Vector3 holdAng = aa.transform.localEulerAngles;
+		Vector3 holdAng = other.transform.localEulerAngles;
 		holdAng.x= 90;
-		aa.transform.localEulerAngles = holdAng;
-		((CapsuleCollider)aa.GetComponent(typeof(CapsuleCollider))).radius= 1;
-		((CapsuleCollider)aa.GetComponent(typeof(CapsuleCollider))).height= 7;
+		other.transform.localEulerAngles = holdAng;
+		((CapsuleCollider)other.GetComponent(typeof(CapsuleCollider))).radius= 1;
+		((CapsuleCollider)other.GetComponent(typeof(CapsuleCollider))).height= 7;
 		
 		
-		holdL= aa.gameObject;
+		holdL= other.gameObject;
 		}}
 		
-		if(aa.transform.localEulerAngles.x== 90){
+		if(other.transform.localEulerAngles.x== 90){
 		chariotFull= true;
 		
 		
 		}
 			
-		if(aa.gameObject.name=="swordHero"){
+		if(other.gameObject.name=="swordHero"){
 		walking= false;
 		standing=false;
 		dying= true;
@@ -406,7 +406,7 @@ public class enemyA : MonoBehaviour {
 		}
 		
 		}
-		if(aa.gameObject.name=="restricted"){
+		if(other.gameObject.name=="restricted"){
 		
 		Destroy(gameObject);
 		}		

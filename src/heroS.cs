@@ -664,66 +664,66 @@ public class heroS : UnityEngine.MonoBehaviour
 	/// A coroutine so the endLine and villianPlace branches can wait. Each branch is matched by
 	/// object name or tag.
 	/// </summary>
-	public virtual IEnumerator OnTriggerEnter (UnityEngine.Collider aa)
+	public virtual IEnumerator OnTriggerEnter (UnityEngine.Collider other)
 	{
 		
 		
-		if (aa.gameObject.name == "swordEnemy" || aa.gameObject.name == "eHandCollider" || aa.gameObject.name == "elegCollider")
+		if (other.gameObject.name == "swordEnemy" || other.gameObject.name == "eHandCollider" || other.gameObject.name == "elegCollider")
 		{
-			aaa = aa;
+			aaa = other;
 			StartCoroutine(charCont());
 			// The falling and paining checks keep a hit during pain or death from stacking.
 			if (!(falling) && !(paining))
 				StartCoroutine(painingFun());
 		}
-		if (aa.gameObject.tag == "chariot")
+		if (other.gameObject.tag == "chariot")
 		{
 			// Removing the sphere collider stops this chariot from triggering a second mount.
-			UnityEngine.Object.Destroy(aa.GetComponent(typeof(UnityEngine.SphereCollider)));
-			chariotCurrent = aa.gameObject;
-			aa.GetComponent<UnityEngine.Animation>().Play("walk");
+			UnityEngine.Object.Destroy(other.GetComponent(typeof(UnityEngine.SphereCollider)));
+			chariotCurrent = other.gameObject;
+			other.GetComponent<UnityEngine.Animation>().Play("walk");
 			chariotCharPos = UnityEngine.GameObject.Find("chariotCharPos");
 			myT.position = chariotCharPos.transform.position;
 			onCharoit = true;
 			walking = false;
 			standing = true;
 			myAni.Play("stand");
-			((chariot)(aa.GetComponent(typeof(chariot)))).runChariot = true;
+			((chariot)(other.GetComponent(typeof(chariot)))).runChariot = true;
 			UnityEngine.Object.Instantiate(hero2chariot, myT.position, myT.rotation);
 			controller.SendMessage("onChariotSndFun");
 		}
 		
 		
-		if (aa.gameObject.name == "catapulBall(Clone)")
+		if (other.gameObject.name == "catapulBall(Clone)")
 		{
 			myRigid.velocity = transform.forward * (- 20);
-			aaa = aa;
-			UnityEngine.Object.Destroy(aa.gameObject);
+			aaa = other;
+			UnityEngine.Object.Destroy(other.gameObject);
 			if (!(falling) && !(paining))
 				StartCoroutine(painingFun());
 		}
 		
-		if (aa.gameObject.name == "BallMonster(Clone)")
+		if (other.gameObject.name == "BallMonster(Clone)")
 		{
-			aaa = aa;
-			UnityEngine.Object.Destroy(aa.gameObject);
+			aaa = other;
+			UnityEngine.Object.Destroy(other.gameObject);
 			StartCoroutine(charCont());
 			if (!(falling) && !(paining))
 				StartCoroutine(painingFun());
 		}
-		if (aa.gameObject.tag == "health")
+		if (other.gameObject.tag == "health")
 		{
 			((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH += 35;
 			UnityEngine.Object.Instantiate(rechargeSnd, myT.position, myT.rotation);
 			// The pickup adds 35 to the GUI value and then caps it at maxH.
 			if (!(((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH <= maxH))
 				((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = maxH;
-			UnityEngine.Object.Destroy(aa.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 		}
 		
-		if (aa.gameObject.name == "endLine")
+		if (other.gameObject.name == "endLine")
 		{
-			UnityEngine.Object.Destroy(aa.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 			((distributerS)(controller.GetComponent(typeof(distributerS)))).CancelInvoke("ene");
 			// Scene 1 waits 8 s before the end-of-line message.
 			if (scene == 1)
@@ -732,9 +732,9 @@ public class heroS : UnityEngine.MonoBehaviour
 			
 		}
 		
-		if (aa.gameObject.name == "villianPlace")
+		if (other.gameObject.name == "villianPlace")
 		{
-			UnityEngine.Object.Destroy(aa.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 			UnityEngine.Object.Instantiate(monsterEnterSnd, myT.position, myT.rotation);
 			villian = true;
 			walking = false;
@@ -763,42 +763,42 @@ public class heroS : UnityEngine.MonoBehaviour
 			StartCoroutine(deleteLeftOverE());
 		}
 		
-		if (aa.gameObject.name == "partClappingC(Clone)")
+		if (other.gameObject.name == "partClappingC(Clone)")
 		{
-			aaa = aa;
-			UnityEngine.Object.Destroy(aa.gameObject);
+			aaa = other;
+			UnityEngine.Object.Destroy(other.gameObject);
 			StartCoroutine(charCont());
-			myRigid.velocity = aa.transform.forward * 25;
+			myRigid.velocity = other.transform.forward * 25;
 			standing = false;
 			walking = false;
 			// These knockback hits call painingFun without the falling and paining check, so they
 			// can hit again during pain.
 			StartCoroutine(painingFun());
 		}
-		if (aa.gameObject.name == "leggParticles(Clone)")
+		if (other.gameObject.name == "leggParticles(Clone)")
 		{
-			aaa = aa;
+			aaa = other;
 			StartCoroutine(charCont());
 			myRigid.velocity = transform.forward * (- 25);
 			standing = false;
 			walking = false;
 			StartCoroutine(painingFun());
 		}
-		if (aa.gameObject.name == "tailColli")
+		if (other.gameObject.name == "tailColli")
 		{
-			aaa = aa;
+			aaa = other;
 			StartCoroutine(charCont());
-			myRigid.velocity = aa.transform.root.right * (- 40);
+			myRigid.velocity = other.transform.root.right * (- 40);
 			standing = false;
 			walking = false;
 			StartCoroutine(painingFun());
 		}
-		if (aa.gameObject.name == "monsterChangeposTrig1")
+		if (other.gameObject.name == "monsterChangeposTrig1")
 		{
 			curentMons = UnityEngine.GameObject.Find("monster1(Clone)");
 			curentMons.transform.position = new UnityEngine.Vector3(0, 7.35f, 902);
 		}
-		if (aa.gameObject.name == "monsterChangeposTrig2")
+		if (other.gameObject.name == "monsterChangeposTrig2")
 		{
 			((monsterS)(curentMons.GetComponent(typeof(monsterS)))).balling = false;
 			curentMons.transform.position = new UnityEngine.Vector3(0, 7.35f, 923);
@@ -811,9 +811,9 @@ public class heroS : UnityEngine.MonoBehaviour
 		}
 		
 		// Each scene unlocks its own armour piece and enables that item's collider.
-		if (aa.gameObject.name == "unlocked")
+		if (other.gameObject.name == "unlocked")
 		{
-			UnityEngine.Object.Destroy(aa.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 			UnityEngine.Object.Instantiate(newArmor, myT.position, myT.rotation);
 			if (scene == 1)
 			{
@@ -835,7 +835,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			}
 		}
 		
-		if (aa.gameObject.name == "sideBars")
+		if (other.gameObject.name == "sideBars")
 		{
 			// Hitting a side bar puts the hero back at x = 0 and 2 units back along z.
 			myT.position = new UnityEngine.Vector3(0, myT.position.y, myT.position.z);

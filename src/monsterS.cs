@@ -369,12 +369,12 @@ public class monsterS : MonoBehaviour {
 		rdm = 0;
 	}
 
-	public IEnumerator OnTriggerEnter ( Collider aa  )   {
+	public IEnumerator OnTriggerEnter ( Collider other  )   {
 
 		// A hit counts only while the hero is neither standing nor walking, that is mid attack.
-		if(aa.gameObject.name == "swordHero" && !((heroS)hero.GetComponent(typeof(heroS))).standing && !((heroS)hero.GetComponent(typeof(heroS))).walking){
+		if(other.gameObject.name == "swordHero" && !((heroS)hero.GetComponent(typeof(heroS))).standing && !((heroS)hero.GetComponent(typeof(heroS))).walking){
 
-			Instantiate(blood, aa.transform.position, transform.rotation);
+			Instantiate(blood, other.transform.position, transform.rotation);
 			if(!gapForPain){			
 				// gapForPain allows one blink, and so one health loss, per 2 seconds, whatever the
 				// number of sword contacts.
