@@ -66,7 +66,7 @@ public class heroS : UnityEngine.MonoBehaviour
 				myRigid.MovePosition(myT.position + myT.forward * 3 * UnityEngine.Time.deltaTime);
 			
 			if (!(villian))
-				myRigid.MovePosition(myT.position + myT.forward * 2 * UnityEngine.Time.deltaTime);
+				myRigid.MovePosition(myT.position + myT.forward * spd * UnityEngine.Time.deltaTime);
 			
 		}
 	}
@@ -423,13 +423,13 @@ public class heroS : UnityEngine.MonoBehaviour
 		int rr = UnityEngine.Random.Range(1, 3);
 		if (rr == 1)
 		{
-			UnityEngine.GameObject ass1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd1, myT.position, myT.rotation);
-			UnityEngine.Object.Destroy(ass1, 1);
+			UnityEngine.GameObject snd1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd1, myT.position, myT.rotation);
+			UnityEngine.Object.Destroy(snd1, 1);
 		}
 		if (rr == 2)
 		{
-			UnityEngine.GameObject ass2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd2, myT.position, myT.rotation);
-			UnityEngine.Object.Destroy(ass2, 1);
+			UnityEngine.GameObject snd2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd2, myT.position, myT.rotation);
+			UnityEngine.Object.Destroy(snd2, 1);
 		}
 	}
 
@@ -514,7 +514,7 @@ public class heroS : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Applies one hit: plays sound and blood effects at aaa, clears all action flags and takes
+	/// Applies one hit: plays sound and blood effects at hitBy, clears all action flags and takes
 	/// health from the GUI value.
 	/// </summary>
 	public virtual IEnumerator painingFun ()
@@ -535,7 +535,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(b2, 1);
 			UnityEngine.Object.Destroy(p2, 1);
 		}
-		UnityEngine.GameObject bld = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(blood, aaa.transform.position, myT.rotation);
+		UnityEngine.GameObject bld = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(blood, hitBy.transform.position, myT.rotation);
 		UnityEngine.Object.Destroy(bld, 1.5f);
 		canWalk = false;
 		standing = false;
@@ -582,7 +582,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		// In villain mode the hit pushes the hero along the forward direction of the attacker's
 		// root at 3 units/s.
 		if (villian == true)
-			myRigid.velocity = aaa.transform.root.forward * 3;
+			myRigid.velocity = hitBy.transform.root.forward * 3;
 		
 		
 		
@@ -653,7 +653,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			GetComponent<UnityEngine.CharacterController>().enabled = false;
 			GetComponent<ThirdPersonController>().enabled = false;
 			yield return new UnityEngine.WaitForSeconds(0.5f);
-			UnityEngine.Vector3 posCurrent = new UnityEngine.Vector3(myT.position.x, myT.position.y, myT.position.z);
+			UnityEngine.Vector3 posCurrent = myT.position;
 			GetComponent<UnityEngine.CharacterController>().enabled = true;
 			GetComponent<ThirdPersonController>().enabled = true;
 			myT.position = posCurrent;
@@ -670,7 +670,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		
 		if (other.gameObject.name == "swordEnemy" || other.gameObject.name == "eHandCollider" || other.gameObject.name == "elegCollider")
 		{
-			aaa = other;
+			hitBy = other;
 			StartCoroutine(charCont());
 			// The falling and paining checks keep a hit during pain or death from stacking.
 			if (!(falling) && !(paining))
@@ -697,7 +697,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		if (other.gameObject.name == "catapulBall(Clone)")
 		{
 			myRigid.velocity = transform.forward * (- 20);
-			aaa = other;
+			hitBy = other;
 			UnityEngine.Object.Destroy(other.gameObject);
 			if (!(falling) && !(paining))
 				StartCoroutine(painingFun());
@@ -705,7 +705,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		
 		if (other.gameObject.name == "BallMonster(Clone)")
 		{
-			aaa = other;
+			hitBy = other;
 			UnityEngine.Object.Destroy(other.gameObject);
 			StartCoroutine(charCont());
 			if (!(falling) && !(paining))
@@ -716,7 +716,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH += 35;
 			UnityEngine.Object.Instantiate(rechargeSnd, myT.position, myT.rotation);
 			// The pickup adds 35 to the GUI value and then caps it at maxH.
-			if (!(((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH <= maxH))
+			if (((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH > maxH)
 				((guiS)(guiAll.GetComponent(typeof(guiS)))).healthH = maxH;
 			UnityEngine.Object.Destroy(other.gameObject);
 		}
@@ -748,7 +748,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			guiAll.SendMessage("vill");
 			controller.SendMessage("monsterF");
 			restricted.SetActive(true);
-			UnityEngine.Vector3 posCurrent = new UnityEngine.Vector3(myT.position.x, myT.position.y, myT.position.z);
+			UnityEngine.Vector3 posCurrent = myT.position;
 			GetComponent<UnityEngine.CharacterController>().enabled = true;
 			GetComponent<ThirdPersonController>().enabled = true;
 			myT.position = posCurrent;
@@ -765,7 +765,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		
 		if (other.gameObject.name == "partClappingC(Clone)")
 		{
-			aaa = other;
+			hitBy = other;
 			UnityEngine.Object.Destroy(other.gameObject);
 			StartCoroutine(charCont());
 			myRigid.velocity = other.transform.forward * 25;
@@ -777,7 +777,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		}
 		if (other.gameObject.name == "leggParticles(Clone)")
 		{
-			aaa = other;
+			hitBy = other;
 			StartCoroutine(charCont());
 			myRigid.velocity = transform.forward * (- 25);
 			standing = false;
@@ -786,7 +786,7 @@ public class heroS : UnityEngine.MonoBehaviour
 		}
 		if (other.gameObject.name == "tailColli")
 		{
-			aaa = other;
+			hitBy = other;
 			StartCoroutine(charCont());
 			myRigid.velocity = other.transform.root.right * (- 40);
 			standing = false;
@@ -795,13 +795,13 @@ public class heroS : UnityEngine.MonoBehaviour
 		}
 		if (other.gameObject.name == "monsterChangeposTrig1")
 		{
-			curentMons = UnityEngine.GameObject.Find("monster1(Clone)");
-			curentMons.transform.position = new UnityEngine.Vector3(0, 7.35f, 902);
+			currentMonster = UnityEngine.GameObject.Find("monster1(Clone)");
+			currentMonster.transform.position = new UnityEngine.Vector3(0, 7.35f, 902);
 		}
 		if (other.gameObject.name == "monsterChangeposTrig2")
 		{
-			((monsterS)(curentMons.GetComponent(typeof(monsterS)))).balling = false;
-			curentMons.transform.position = new UnityEngine.Vector3(0, 7.35f, 923);
+			((monsterS)(currentMonster.GetComponent(typeof(monsterS)))).balling = false;
+			currentMonster.transform.position = new UnityEngine.Vector3(0, 7.35f, 923);
 			// isVillian makes sure villianF is sent only once.
 			if (!(isVillian))
 			{
@@ -999,8 +999,7 @@ public class heroS : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.Vector3 ftpp = new UnityEngine.Vector3(UnityEngine.Input.GetTouch(0).position.x, UnityEngine.Input.GetTouch(0).position.y, 5.0f);
 				UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(ftpp);
-				UnityEngine.Touch t = new UnityEngine.Touch();
-				t = UnityEngine.Input.GetTouch(0);
+				UnityEngine.Touch t = UnityEngine.Input.GetTouch(0);
 				if (t.phase == UnityEngine.TouchPhase.Began)
 				{
 					
@@ -1119,7 +1118,7 @@ public class heroS : UnityEngine.MonoBehaviour
 
 	public int tst;
 	/// <summary>
-	/// These defaults are fields the shown methods never read.
+	/// These defaults are for fields that no method here reads.
 	/// </summary>
 	public heroS()
 	{
@@ -1139,7 +1138,7 @@ public class heroS : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject rayPos;
 	private UnityEngine.Vector3 fwd;
 	private UnityEngine.RaycastHit hit;
-	private UnityEngine.Collider aaa;
+	private UnityEngine.Collider hitBy;
 	private UnityEngine.GameObject swordParticles;
 	private UnityEngine.GameObject chariotCurrent;
 	public UnityEngine.GameObject newArmor;
@@ -1194,7 +1193,7 @@ public class heroS : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject out4mChariot;
 	public UnityEngine.GameObject stand2hit;
 	private UnityEngine.GameObject chariotCharPos;
-	private UnityEngine.GameObject curentMons;
+	private UnityEngine.GameObject currentMonster;
 	private bool isVillian;
 	private UnityEngine.GameObject interScene;
 	private int scene;
