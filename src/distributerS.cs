@@ -10,10 +10,10 @@ public GameObject chariot;
 public GameObject monster;
 public GameObject villian;
 
-private float x11, y11, z11;
-private Vector3 newPos11;
+private float spawnX, spawnY, spawnZ;
+private Vector3 spawnPos;
 private GameObject a11;
-private int s;
+private int placed;
 
 public GameObject rock;
 public GameObject hero;
@@ -73,26 +73,26 @@ hT = hero.transform;
 
 void ene () { 
 
-s = 0;
+placed = 0;
 int tries = 0;
 // A wave places 15 enemies. A blocked spot is retried without counting, up to 150 tries in all, so
 // a spawn area that stays full ends the wave early.
-while (s < 15 && tries++ < 150){
-x11 = Random.Range((hT.position.x - 4), (hT.position.x + 4)); 
-y11 = 3; 
-z11 = Random.Range((hT.position.z + 15), (hT.position.z + 30)); 
-newPos11 = new Vector3(x11, y11, z11); 
+while (placed < 15 && tries++ < 150){
+spawnX = Random.Range((hT.position.x - 4), (hT.position.x + 4)); 
+spawnY = 3; 
+spawnZ = Random.Range((hT.position.z + 15), (hT.position.z + 30)); 
+spawnPos = new Vector3(spawnX, spawnY, spawnZ); 
 
 // A spot counts as free only if nothing lies within 1.25 units of it.
-Collider[] hitColliders = Physics.OverlapSphere(newPos11, 1.25f);
+Collider[] hitColliders = Physics.OverlapSphere(spawnPos, 1.25f);
 if (hitColliders.Length == 0){
 
-GameObject Ene = (GameObject)Instantiate(enemy, newPos11, Quaternion.Euler (0, 180, 0) ); 
+GameObject newEnemy = (GameObject)Instantiate(enemy, spawnPos, Quaternion.Euler (0, 180, 0) ); 
  // The enemy is checked for space at height 3 but placed at ground level, y = 0.
- Vector3 v = Ene.transform.position; v.y = 0; Ene.transform.position = v; Ene.transform.parent = container.transform; 
+ Vector3 v = newEnemy.transform.position; v.y = 0; newEnemy.transform.position = v; newEnemy.transform.parent = container.transform; 
 ee++;
-} else { s--;} 
-s++;
+} else { placed--;} 
+placed++;
 }
 } 
 
@@ -103,26 +103,26 @@ CancelInvoke("health4hero");
 
 if (scene == 2){
 
-GameObject monster1 = (GameObject)Instantiate(monster, new Vector3(0, 0, 595), Quaternion.Euler (0, 180, 0)); 
-GameObject healthX1 = (GameObject)Instantiate(health, new Vector3(4, 0, 595), Quaternion.Euler (0, 0, 0)); 
-GameObject healthX2 = (GameObject)Instantiate(health, new Vector3(-4, 0, 595), Quaternion.Euler (0, 0, 0)); 
+Instantiate(monster, new Vector3(0, 0, 595), Quaternion.Euler (0, 180, 0)); 
+Instantiate(health, new Vector3(4, 0, 595), Quaternion.Euler (0, 0, 0)); 
+Instantiate(health, new Vector3(-4, 0, 595), Quaternion.Euler (0, 0, 0)); 
 
 }
 
 	if (scene == 3){
 
-GameObject monster2 = (GameObject)Instantiate(monster, new Vector3(0, 3.75f, 881.5f), Quaternion.Euler (0, 180, 0)); 
-GameObject healthY1 = (GameObject)Instantiate(health, new Vector3(4, 0, 395), Quaternion.Euler (0, 0, 0)); 
-GameObject healthY2 = (GameObject)Instantiate(health, new Vector3(-4, 0, 395), Quaternion.Euler (0, 0, 0)); 
+Instantiate(monster, new Vector3(0, 3.75f, 881.5f), Quaternion.Euler (0, 180, 0)); 
+Instantiate(health, new Vector3(4, 0, 395), Quaternion.Euler (0, 0, 0)); 
+Instantiate(health, new Vector3(-4, 0, 395), Quaternion.Euler (0, 0, 0)); 
 
 	}
 }
 
 void villianF(){
 
-GameObject villian1 = (GameObject)Instantiate(villian, new Vector3(0 , 14.63f, 968), Quaternion.Euler (0, 180, 0)); 
-GameObject healthX1 = (GameObject)Instantiate(health, new Vector3(-9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
-GameObject healthX2 = (GameObject)Instantiate(health, new Vector3(9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
+Instantiate(villian, new Vector3(0 , 14.63f, 968), Quaternion.Euler (0, 180, 0)); 
+Instantiate(health, new Vector3(-9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
+Instantiate(health, new Vector3(9, 14.63f, 975), Quaternion.Euler (0, 0, 0)); 
 }
 
 void rocksSides(){
@@ -163,7 +163,7 @@ b.transform.localScale = new Vector3(scaleX, scaleX, scaleX);
 }
 
 void health4hero(){
-bool s = hero.GetComponent<heroS>().villian;
+bool villianMode = hero.GetComponent<heroS>().villian;
 
 
 float hX = Random.Range(hT.position.x - 1, hT.position.x + 1);
@@ -171,7 +171,7 @@ float hY = 0;
 
 Vector3 hP = new Vector3(hX, hY, hT.position.z + 9);
 // No pickup is dropped while the hero's villian flag is set.
-if (s == false){
+if (villianMode == false){
 GameObject h = (GameObject)Instantiate (health, hP, transform.rotation);
 // The pickup spawns 9 units ahead of the hero and is flagged as a one-time pickup.
 h.GetComponent<healthGeneratorS>().oneTimeH= true;
