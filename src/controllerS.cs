@@ -141,7 +141,7 @@ showIntersti();
 winOrlose = 2;
 
 
-GetComponent<AudioSource>().GetComponent<AudioSource>().clip = menuSnd;
+GetComponent<AudioSource>().clip = menuSnd;
 
 GetComponent<AudioSource>().Play();
 
@@ -151,14 +151,11 @@ GetComponent<AudioSource>().Play();
 
 void OnGUI (){
 
-// The screen flags below are compared against this local true value, so each panel is drawn only
-// while its flag is set.
-bool d = true;
 // Button size follows the screen width, so at 1080 pixels wide each button is 360 by 120.
 btW = Screen.width/3;
 btH = Screen.width/9;
 
-if (titleBG == d){
+if (titleBG){
 GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), bgTitle);
 	if (GUI.Button(new Rect(Screen.width - btW -10, Screen.height - btH*3.7f, btW, btH), " ", SkinPlay)){bgTitleMapBoo = true; titleBG = false; btn();}
 	if (GUI.Button(new Rect(Screen.width - btW -10, Screen.height - btH*2.6f, btW, btH), " ", SkinAbout)){about = 1; titleBG = false; btn();}
@@ -167,7 +164,7 @@ GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), bgTitle);
 	
 
 }
-if (bgTitleMapBoo == d){
+if (bgTitleMapBoo){
 GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), bgTitleMap);
 
 
@@ -197,7 +194,7 @@ if (GUI.Button(new Rect(Screen.width/8 , Screen.height/1.5f, Screen.width/4, Scr
 	// lowering the volume to a quarter.
 	if (Input.GetKey(KeyCode.Escape) && titleBG == false){pause = true; Time.timeScale = 0; GetComponent<AudioSource>().volume = 0.25f;}
 
-	if (pause == d && titleBG == false){
+	if (pause && titleBG == false){
 	if(about == 0)GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), bgTitle);
 	if (about != 0)GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), aboutTexture);
 		if (GUI.Button(new Rect(Screen.width - btW -10, Screen.height - btH*3.7f, btW, btH), " ", SkinResume)){pause = false; GetComponent<AudioSource>().volume = 1; Time.timeScale = 1; btn();}
@@ -288,7 +285,7 @@ if (scene == 1 && PlayerPrefs.GetInt("bahubaliVar") < 2)	PlayerPrefs.SetInt("bah
 if (scene >= 2) PlayerPrefs.SetInt("bahubaliVar", 3);
 wars = PlayerPrefs.GetInt("bahubaliVar");
 
-GetComponent<AudioSource>().GetComponent<AudioSource>().clip = endOfLineSnd;
+GetComponent<AudioSource>().clip = endOfLineSnd;
 GetComponent<AudioSource>().Play();
 		yield return new WaitForSeconds (5);
 
@@ -296,7 +293,7 @@ GetComponent<AudioSource>().Play();
 
 		winOrlose = 1;
 
-		GetComponent<AudioSource>().GetComponent<AudioSource>().clip = menuSnd;
+		GetComponent<AudioSource>().clip = menuSnd;
 		GetComponent<AudioSource>().Play();
 	
 }
@@ -309,14 +306,14 @@ GetComponent<AudioSource>().Play();
 
 void onChariotSndFun (){
 
-GetComponent<AudioSource>().GetComponent<AudioSource>().clip = onChariotSnd;
+GetComponent<AudioSource>().clip = onChariotSnd;
 	GetComponent<AudioSource>().Play();
 	
 }
 
 void offChariotSndFun (){
 
-GetComponent<AudioSource>().GetComponent<AudioSource>().clip = ofChariotSnd;
+GetComponent<AudioSource>().clip = ofChariotSnd;
 	GetComponent<AudioSource>().Play();
 	
 }
@@ -337,7 +334,7 @@ void beginPlay(){
 		titleBG = false;
 		Time.timeScale = 1;
 		
-			GetComponent<AudioSource>().GetComponent<AudioSource>().clip = ofChariotSnd;
+			GetComponent<AudioSource>().clip = ofChariotSnd;
 			GetComponent<AudioSource>().Play();
 	}
 	
