@@ -114,7 +114,6 @@ public class monsterS : MonoBehaviour {
 
 	public virtual void  Update (){
 
-		bool flag = true;
 		
 		dist = Vector3.Distance(hero.transform.position, transform.position); 
 
@@ -126,7 +125,7 @@ public class monsterS : MonoBehaviour {
 		}
 
 	
-		if (standing == flag && !balling && ready == flag){
+		if (standing && !balling && ready){
 
 			// At 7 per second rdmIncr passes 3 after about 0.43 s, which is how often a new action
 			// is drawn.
@@ -205,7 +204,7 @@ public class monsterS : MonoBehaviour {
 					
 		}
 
-		if (walking == flag){
+		if (walking){
 
 			transform.LookAt(hero.transform.position);
 			transform.Translate(Vector3.forward * Time.deltaTime * spd);
@@ -221,7 +220,7 @@ public class monsterS : MonoBehaviour {
 
 		}
 
-		if(scene == 3 && balling == flag){
+		if(scene == 3 && balling){
 
 
 
@@ -234,7 +233,7 @@ public class monsterS : MonoBehaviour {
 				// Spawns at up to 1.7 units either side of the monster, 0.2 above it and 1 unit
 				// back on z.
 				float rd = Random.Range(myT.position.x -1.7f, myT.position.x +1.7f);
-				GameObject ball = (GameObject)(Instantiate(balls, new Vector3(rd,myT.position.y+0.2f,myT.position.z - 1), transform.rotation));
+				Instantiate(balls, new Vector3(rd,myT.position.y+0.2f,myT.position.z - 1), transform.rotation);
 
 				ballIntervl = 0;
 			}
@@ -259,25 +258,23 @@ public class monsterS : MonoBehaviour {
 	/// </summary>
 	public virtual void   roaringF (){
 
-		GameObject monsterSnd = (GameObject)(Instantiate(roaringSnd, ll.transform.position, transform.rotation));
+		Instantiate(roaringSnd, ll.transform.position, transform.rotation);
 
 	}
 	public virtual void  firingF (){
 
 		partSys.GetComponent<ParticleSystem>().emissionRate = 70;
 		monsterFireMouthLight.SetActive(true);
-		GameObject monsterSnd = (GameObject)(Instantiate(firingSnd, ll.transform.position, transform.rotation));
+		Instantiate(firingSnd, ll.transform.position, transform.rotation);
 	}
 
 	public virtual void  clappingF (){
 
-		GameObject partA;
-		partA = (GameObject)(Instantiate(clapPartA, clapL.transform.position, clapL.transform.rotation));
+		GameObject partA = (GameObject)Instantiate(clapPartA, clapL.transform.position, clapL.transform.rotation);
 		// Parents the effect to the hand so it follows the clap motion.
 		partA.transform.parent = clapL.transform;
 
-		GameObject partB;
-		partB = (GameObject)(Instantiate(clapPartA, clapR.transform.position, clapR.transform.rotation));
+		GameObject partB = (GameObject)Instantiate(clapPartA, clapR.transform.position, clapR.transform.rotation);
 		partB.transform.parent = clapR.transform;
 
 
@@ -296,8 +293,7 @@ public class monsterS : MonoBehaviour {
 
 	public IEnumerator leggingBetween (){
 	
-		GameObject legW;
-		legW = (GameObject)(Instantiate(leggingPart, ll.transform.position, transform.rotation));
+		GameObject legW = (GameObject)Instantiate(leggingPart, ll.transform.position, transform.rotation);
 		Destroy(legW,2);
 
 		GameObject monsterSnd = (GameObject)(Instantiate(leggingSnd, ll.transform.position, transform.rotation));
@@ -310,15 +306,14 @@ public class monsterS : MonoBehaviour {
 
 	public virtual void  clappingBetween (){
 		
-		GameObject partB;
-		partB = (GameObject)(Instantiate(clapPartB, clapPoint.transform.position, transform.rotation));
+		GameObject partB = (GameObject)Instantiate(clapPartB, clapPoint.transform.position, transform.rotation);
 		partB.GetComponent<Rigidbody>().velocity = transform.forward * 5;
 		
 	}
 
 	public virtual void  clappingBetweenSnd (){
 
-		GameObject monsterSnd = (GameObject)(Instantiate(clappingSnd, ll.transform.position, transform.rotation));
+		Instantiate(clappingSnd, ll.transform.position, transform.rotation);
 
 	}
 
@@ -416,7 +411,7 @@ public class monsterS : MonoBehaviour {
 			yield return new WaitForSeconds (0.8f);
 
 			Instantiate(leggingPart, transform.position, transform.rotation);
-			((Renderer)monsterMesh.GetComponent<SkinnedMeshRenderer>()).enabled = false;
+			monsterMesh.GetComponent<SkinnedMeshRenderer>().enabled = false;
 			yield return new WaitForSeconds (2.5f);
 			// Letting physics drop the door opens the exit; the message comes a second later so it
 			// sounds as the door falls.
