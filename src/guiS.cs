@@ -65,7 +65,7 @@ public class guiS : MonoBehaviour
 	public virtual void Start()
 	{
 		hero = GameObject.Find("hero"); //Find the hero GO
-		((code.GetComponent<GUIText>())).enabled = false; //Disable the hidden text
+		code.enabled = false; //Disable the hidden text
 		
 		interScene = GameObject.Find("interScene"); //Find the interScene GO
 		scene = ((interSceneS)interScene.GetComponent(typeof(interSceneS))).scene; //Get the scene transition Variable 
@@ -83,13 +83,13 @@ public class guiS : MonoBehaviour
 		
 		if (scene == 0) //If scene is 0
 		{
-			(hHealthIn.GetComponent<GUITexture>()).enabled = false; //Disable the hHealthIn GUI
-			(hHealthOut.GetComponent<GUITexture>()).enabled = false; //Disable the hHealthOut GUI
-			(guiDown.GetComponent<GUITexture>()).enabled = false;  //Disable the guiDown GUI
-			(arrow.GetComponent<GUITexture>()).enabled = false; //Disable the arrow GUI
-			(ball.GetComponent<GUITexture>()).enabled = false; //Disable the ball GUI
-			(carpet.GetComponent<GUITexture>()).enabled = false; //Disable the carpet GUI
-			(carpetX.GetComponent<GUITexture>()).enabled = false; //Disable the carpetX GUI
+			hHealthIn.enabled = false; //Disable the hHealthIn GUI
+			hHealthOut.enabled = false; //Disable the hHealthOut GUI
+			guiDown.enabled = false;  //Disable the guiDown GUI
+			arrow.enabled = false; //Disable the arrow GUI
+			ball.enabled = false; //Disable the ball GUI
+			carpet.enabled = false; //Disable the carpet GUI
+			carpetX.enabled = false; //Disable the carpetX GUI
 		}
 		// Integer division happens before the float assignment, so an odd width rounds down: a
 		// 1081 px screen gives 540, not 540.5. The same holds for www, wid and wid2.
@@ -124,22 +124,22 @@ public class guiS : MonoBehaviour
 		hitRect.y = ww / 2.25f;
 		hitTxr.pixelInset = hitRect;
 
-		((ball.GetComponent<GUITexture>())).enabled = false; //Disable the ball GUI
+		ball.enabled = false; //Disable the ball GUI
 		((heroS)hero.GetComponent(typeof(heroS))).arm1.GetComponent<SphereCollider>().enabled = false;
-		((arrow.GetComponent<GUITexture>())).enabled = false; //Disable the arrow GUI
+		arrow.enabled = false; //Disable the arrow GUI
 		((heroS)hero.GetComponent(typeof(heroS))).arm2.GetComponent<SphereCollider>().enabled = false;
-		((carpet.GetComponent<GUITexture>())).enabled = false; //Disable the carpet GUI
+		carpet.enabled = false; //Disable the carpet GUI
 		((heroS)hero.GetComponent(typeof(heroS))).arm3.GetComponent<SphereCollider>().enabled = false;
 		if (scene == 2) //If scene is 2
 		{
-			((ball.GetComponent<GUITexture>())).enabled = true; //Enable the ball GUI
+			ball.enabled = true; //Enable the ball GUI
 			((heroS)hero.GetComponent(typeof(heroS))).arm1.GetComponent<SphereCollider>().enabled = true;
 		}
 		if (scene == 3) //If scene is 3
 		{
-			((ball.GetComponent<GUITexture>())).enabled = true; //Enable the ball GUI
+			ball.enabled = true; //Enable the ball GUI
 			((heroS)hero.GetComponent(typeof(heroS))).arm1.GetComponent<SphereCollider>().enabled = true;
-			((arrow.GetComponent<GUITexture>())).enabled = true; //Enable the arrow GUI
+			arrow.enabled = true; //Enable the arrow GUI
 			((heroS)hero.GetComponent(typeof(heroS))).arm2.GetComponent<SphereCollider>().enabled = true;
 		}
 	}
@@ -159,7 +159,7 @@ public class guiS : MonoBehaviour
 			joy.pixelInset = joyRect;
 			// Once the backdrop passes x = 0 it is snapped to exactly 0, together with the knob,
 			// so the overshoot from the last frame's step is removed.
-			if (!((joyBg.pixelInset.x) <= 0)) //If the joyBg x Is not 0 ( on the screen ) 
+			if (joyBg.pixelInset.x > 0) //If the joyBg x Is not 0 ( on the screen ) 
 			{
 				joyStkMov = false; //Stop Joystick from moving 
 				joyRect = joy.pixelInset;
@@ -177,7 +177,7 @@ public class guiS : MonoBehaviour
 			hitTxr.pixelInset = hitRect;
 			// Once the button reaches or passes hitTxrDefX it is snapped back to it, which stops
 			// it from drifting further left.
-			if (!((hitTxr.pixelInset.x) >= hitTxrDefX)) //If the hittxr is not on the screen
+			if (hitTxr.pixelInset.x < hitTxrDefX) //If the hittxr is not on the screen
 			{
 				hitStkMov = false; //Stop Hit button from moving
 				hitRect = hitTxr.pixelInset;
@@ -185,21 +185,21 @@ public class guiS : MonoBehaviour
 				hitTxr.pixelInset = hitRect;
 			}
 		}
-		(code.GetComponent<GUIText>().fontSize) = Screen.width / 17;  //Code size change
-		Vector2 codeOffset = code.GetComponent<GUIText>().pixelOffset;
+		code.fontSize = Screen.width / 17;  //Code size change
+		Vector2 codeOffset = code.pixelOffset;
 		codeOffset.x = 5; //Code GUI X position
 		codeOffset.y = Screen.height / 3.5f; //Code GUI Y position
-		code.GetComponent<GUIText>().pixelOffset = codeOffset;
+		code.pixelOffset = codeOffset;
 
-		Vector2 pointsTxtOffset = pointsTxt.GetComponent<GUIText>().pixelOffset;
+		Vector2 pointsTxtOffset = pointsTxt.pixelOffset;
 		pointsTxtOffset.x = Screen.width / 12; //PointsText GUI X position
 		pointsTxtOffset.y = Screen.height / 1.2f; //PointsText GUI Y position
-		pointsTxt.GetComponent<GUIText>().pixelOffset = pointsTxtOffset;
+		pointsTxt.pixelOffset = pointsTxtOffset;
 
-		Vector2 pointsIntOffset = pointsInt.GetComponent<GUIText>().pixelOffset;
+		Vector2 pointsIntOffset = pointsInt.pixelOffset;
 		pointsIntOffset.x = Screen.width / 4; //PointsInt GUI X position
 		pointsIntOffset.y = Screen.height / 1.2f; //PointsInt GUI Y position
-		pointsInt.GetComponent<GUIText>().pixelOffset = pointsIntOffset;
+		pointsInt.pixelOffset = pointsIntOffset;
 
 		Rect r = ball.pixelInset; //Tool GUI size changes
 		r.width = wid;
@@ -283,25 +283,25 @@ public class guiS : MonoBehaviour
 				r = arrow.pixelInset;
 				r.y = arrow.pixelInset.y + 150 * Time.deltaTime; //Transition Arrow backwards
 				arrow.pixelInset = r;
-				if (!((arrow.pixelInset.y) <= 0)) dnA = 0;
+				if (arrow.pixelInset.y > 0) dnA = 0;
 			}
 			if (dnB == 2) { //If ball is at the max position
 				r = ball.pixelInset;
 				r.y = ball.pixelInset.y + 150 * Time.deltaTime; //Transition Ball backwards
 				ball.pixelInset = r;
-				if (!((ball.pixelInset.y) <= 0)) dnB = 0;
+				if (ball.pixelInset.y > 0) dnB = 0;
 			}
 			if (dnC == 2) { //If carpet is at the max position
 				r = carpet.pixelInset;
 				r.y = carpet.pixelInset.y + 150 * Time.deltaTime; //Transition Carpet backwards
 				carpet.pixelInset = r;
-				if (!((carpet.pixelInset.y) <= 0)) dnC = 0;
+				if (carpet.pixelInset.y > 0) dnC = 0;
 			}
 			if (dnD == 2) { //If tool selection GUI is at the max position
 				r = guiDown.pixelInset;
 				r.y = guiDown.pixelInset.y + 150 * Time.deltaTime; //Transition tool selection GUi back
 				guiDown.pixelInset = r;
-				if (!((guiDown.pixelInset.y) <= 0)) dnD = 0;
+				if (guiDown.pixelInset.y > 0) dnD = 0;
 			}
 		}
 		r = hHealthIn.pixelInset;
@@ -342,10 +342,10 @@ public class guiS : MonoBehaviour
 		r.y = -128;
 		arrow.pixelInset = r;
 		dnA = 1; //Arrow transition movemet
-		yield return new WaitForSeconds((float)4); //Wait for 4 seconds
+		yield return new WaitForSeconds(4); //Wait for 4 seconds
 		dnA = 2; //Arrow transition movemet
-		GameObject tst = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation); //Instantiate the rearrange sound
-		Destroy(tst, (float)2); //Destroy the sound
+		GameObject snd = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation); //Instantiate the rearrange sound
+		Destroy(snd, 2); //Destroy the sound
 		((arrowFly)arrows.GetComponent(typeof(arrowFly))).canThrow = true; //Arm2 is unlocked
 	}
 
@@ -358,10 +358,10 @@ public class guiS : MonoBehaviour
 		r.y = -128;
 		ball.pixelInset = r;
 		dnB = 1;
-		yield return new WaitForSeconds((float)4);
+		yield return new WaitForSeconds(4);
 		dnB = 2;
-		GameObject tst = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation);
-		Destroy(tst, (float)2);
+		GameObject snd = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation);
+		Destroy(snd, 2);
 		((ballFly)ballSwiper.GetComponent(typeof(ballFly))).canThrow = true;
 	}
 
@@ -375,16 +375,16 @@ public class guiS : MonoBehaviour
 		r.y = -128;
 		carpet.pixelInset = r;
 		dnC = 1;
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5);
 		dnC = 2;
-		GameObject tst = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation);
-		Destroy(tst, (float)2);
+		GameObject snd = (GameObject)Instantiate(reArrangeSnd, transform.position, transform.rotation);
+		Destroy(snd, 2);
 		((carpetFly)carpetSwiper.GetComponent(typeof(carpetFly))).canThrow = true;
 	}
 
 	public virtual void cc()
 	{
-		((lit.GetComponent<GUITexture>())).enabled = false;
+		lit.enabled = false;
 	}
 
 	public virtual void LateUpdate()
@@ -394,10 +394,10 @@ public class guiS : MonoBehaviour
 		hHealthIn.pixelInset = r;
 		// Negative health is clamped to 0 only after the width has been applied, so a negative
 		// width can be drawn for one frame.
-		if (!(healthH > 0)) healthH = 0;
+		if (healthH <= 0) healthH = 0;
 		// The bar and the icons slide down at 55 px per second until the bar passes -175. lit is
 		// not moved.
-		if (villian) if (!((guiDown.pixelInset.y) <= -175)) //If the toolselector gui is not yet off the screen
+		if (villian && guiDown.pixelInset.y > -175) //If the toolselector gui is not yet off the screen
 			{
 				r = guiDown.pixelInset;
 				r.y = guiDown.pixelInset.y - 55 * Time.deltaTime; //Transition tool selector gui
@@ -449,9 +449,9 @@ public class guiS : MonoBehaviour
 		r = joy.pixelInset;
 		r.x = -120;
 		joy.pixelInset = r;
-		((joyBg.GetComponent<GUITexture>())).enabled = true; //Enable joystick visibility
-		((joy.GetComponent<GUITexture>())).enabled = true; //Enable joystick buttom visibility
-		((hitTxr.GetComponent<GUITexture>())).enabled = true; //Enable hit buttom visibility
+		joyBg.enabled = true; //Enable joystick visibility
+		joy.enabled = true; //Enable joystick buttom visibility
+		hitTxr.enabled = true; //Enable hit buttom visibility
 	}
 
 	public virtual void OnGUI()
@@ -482,14 +482,14 @@ public class guiS : MonoBehaviour
 			{
 				// arm1 turns on only the ball icon here, not its collider.
 				if (arm1Unlk) { //If arms1Unlk is on
-					((ball.GetComponent<GUITexture>())).enabled = true; //Enabel ball tool visibility
+					ball.enabled = true; //Enabel ball tool visibility
 				}
 				if (arm2Unlk) { //If arms2Unlk is on
-					((arrow.GetComponent<GUITexture>())).enabled = true; //Enable arrow tool visibility
+					arrow.enabled = true; //Enable arrow tool visibility
 					((heroS)hero.GetComponent(typeof(heroS))).arm2.GetComponent<SphereCollider>().enabled = true; //Enable arrow tool hit detection
 				}
 				if (arm3Unlk) { //If arms3Unlk is on
-					((carpet.GetComponent<GUITexture>())).enabled = true; //Enable carpet tool visibility
+					carpet.enabled = true; //Enable carpet tool visibility
 					((heroS)hero.GetComponent(typeof(heroS))).arm3.GetComponent<SphereCollider>().enabled = true; //Enable carpet tool hit detection
 				}
 				arm1Unlk = false; //Disable arm1Unlk

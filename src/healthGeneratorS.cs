@@ -21,8 +21,8 @@ public class healthGeneratorS : MonoBehaviour
 			{
 				// By default the object is removed once it is more than 1 unit behind the hero on
 				// z. With oneTimeH set, the margin is 20 units.
-				if (!((transform.localPosition.z) >= ((hero.transform.localPosition.z) - 1))) Destroy(gameObject); //If the objest is behind the hero destroy the objest
+				if (transform.localPosition.z < hero.transform.localPosition.z - 1) Destroy(gameObject); //If the objest is behind the hero destroy the objest
 			}
-			else if (!((transform.localPosition.z) >= ((hero.transform.localPosition.z) - 20))) Destroy(gameObject); //If the objest is behind the hero destroy the objest
+			else if (transform.localPosition.z < hero.transform.localPosition.z - 20) Destroy(gameObject); //If the objest is behind the hero destroy the objest
 	}
 }

@@ -33,7 +33,7 @@ public class pointsS : MonoBehaviour {
 	public virtual void  Update (){
 
 		// Scales both texts with screen width, about 47 px on a screen 800 wide.
-		gameObject.GetComponent<GUIText>().fontSize = pText.GetComponent<GUIText>().fontSize = Screen.width/17;
+		gameObject.GetComponent<GUIText>().fontSize = pText.fontSize = Screen.width/17;
 
 
 		txt2no = points.ToString();
