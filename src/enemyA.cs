@@ -212,7 +212,7 @@ public class enemyA : MonoBehaviour {
 		
 		
 		/// <summary>
-		/// Apparently called at the end of the death animation. It restores any hold it occupied to
+		/// Called by an event at the end of the death animation. It restores any hold it occupied to
 		/// upright with a small collider, then awards one point.
 		/// </summary>
 		public virtual void deadEnd(){
@@ -231,8 +231,7 @@ public class enemyA : MonoBehaviour {
 		((CapsuleCollider)holdL.GetComponent(typeof(CapsuleCollider))).height= 1.5f;
 		}
 		
-		int updatePoints= ((pointsS)pointsInt.GetComponent(typeof(pointsS))).points;
-		((pointsS)pointsInt.GetComponent(typeof(pointsS))).points= updatePoints +1;
+		((pointsS)pointsInt.GetComponent(typeof(pointsS))).points += 1;
 		Destroy(gameObject);
 		}
 		
