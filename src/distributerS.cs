@@ -141,23 +141,23 @@ rockArea = 1200;
 
 
 for (int i = 0; i < noofRocks; i++){
-float zZ = Random.Range(transform.position.z, transform.position.z + rockArea);
+float z = Random.Range(transform.position.z, transform.position.z + rockArea);
 
-int rotX = Random.Range (0, 360);
+int rotY = Random.Range (0, 360);
 
-float scaleX = Random.Range (0.1f, 0.9f);
+float scale = Random.Range (0.1f, 0.9f);
 
 // Each rock is mirrored at x = -15 and x = 15 with the same depth, rotation and scale, so both
 // sides of the road match.
-GameObject a = (GameObject)Instantiate (rock, new Vector3(-15, 0, zZ), Quaternion.Euler (0, rotX, 0)); 
+GameObject a = (GameObject)Instantiate (rock, new Vector3(-15, 0, z), Quaternion.Euler (0, rotY, 0)); 
 a.transform.parent = container.transform; 
 
 
-GameObject b = (GameObject)Instantiate (rock, new Vector3(15, 0, zZ), Quaternion.Euler (0, rotX, 0));
+GameObject b = (GameObject)Instantiate (rock, new Vector3(15, 0, z), Quaternion.Euler (0, rotY, 0));
 b.transform.parent = container.transform; 
 
-a.transform.localScale = new Vector3(scaleX, scaleX, scaleX);
-b.transform.localScale = new Vector3(scaleX, scaleX, scaleX);
+a.transform.localScale = new Vector3(scale, scale, scale);
+b.transform.localScale = new Vector3(scale, scale, scale);
 
 } 
 }

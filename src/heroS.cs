@@ -420,13 +420,13 @@ public class heroS : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void  atkSnd ()
 	{
-		int rr = UnityEngine.Random.Range(1, 3);
-		if (rr == 1)
+		int roll = UnityEngine.Random.Range(1, 3);
+		if (roll == 1)
 		{
 			UnityEngine.GameObject snd1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd1, myT.position, myT.rotation);
 			UnityEngine.Object.Destroy(snd1, 1);
 		}
-		if (rr == 2)
+		if (roll == 2)
 		{
 			UnityEngine.GameObject snd2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(attackSnd2, myT.position, myT.rotation);
 			UnityEngine.Object.Destroy(snd2, 1);
@@ -520,15 +520,15 @@ public class heroS : UnityEngine.MonoBehaviour
 	public virtual IEnumerator painingFun ()
 	{
 		
-		int r3 = UnityEngine.Random.Range(1, 3);
-		if (r3 == 1)
+		int roll = UnityEngine.Random.Range(1, 3);
+		if (roll == 1)
 		{
 			UnityEngine.GameObject b1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bloodSnd1, myT.position, myT.rotation);
 			UnityEngine.GameObject p1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(pain1snd, myT.position, myT.rotation);
 			UnityEngine.Object.Destroy(b1, 1);
 			UnityEngine.Object.Destroy(p1, 1);
 		}
-		if (r3 == 2)
+		if (roll == 2)
 		{
 			UnityEngine.GameObject b2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bloodSnd2, myT.position, myT.rotation);
 			UnityEngine.GameObject p2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(pain2snd, myT.position, myT.rotation);
@@ -997,8 +997,8 @@ public class heroS : UnityEngine.MonoBehaviour
 		{
 			if (UnityEngine.Input.touchCount > 0)
 			{
-				UnityEngine.Vector3 ftpp = new UnityEngine.Vector3(UnityEngine.Input.GetTouch(0).position.x, UnityEngine.Input.GetTouch(0).position.y, 5.0f);
-				UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(ftpp);
+				UnityEngine.Vector3 touchPos = new UnityEngine.Vector3(UnityEngine.Input.GetTouch(0).position.x, UnityEngine.Input.GetTouch(0).position.y, 5.0f);
+				UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(touchPos);
 				UnityEngine.Touch t = UnityEngine.Input.GetTouch(0);
 				if (t.phase == UnityEngine.TouchPhase.Began)
 				{
@@ -1022,26 +1022,26 @@ public class heroS : UnityEngine.MonoBehaviour
 						GetComponent<UnityEngine.Animation>().Stop();
 						// Range(0,5) gives 0 to 4, so hitCross has 2 in 5 odds and each other clip
 						// 1 in 5.
-						int rs = UnityEngine.Random.Range(0, 5);
-						if (rs == 0)
+						int roll = UnityEngine.Random.Range(0, 5);
+						if (roll == 0)
 						{
 							myAni.Play("punch");
 							StartCoroutine(parti());
 							StartCoroutine(parti());
 						}
-						if (rs == 1)
+						if (roll == 1)
 						{
 							myAni.Play("kick");
 							StartCoroutine(parti());
 							StartCoroutine(parti());
 						}
-						if (rs == 2)
+						if (roll == 2)
 						{
 							myAni.Play("hitLeft");
 							StartCoroutine(parti());
 							StartCoroutine(parti());
 						}
-						if (rs > 2)
+						if (roll > 2)
 						{
 							myAni.Play("hitCross");
 							StartCoroutine(parti());
@@ -1057,8 +1057,8 @@ public class heroS : UnityEngine.MonoBehaviour
 						{
 							// The joystick is centred on the finger, and the inset position
 							// divided by 2 becomes the controller's h and v input.
-							joy.pixelInset = new UnityEngine.Rect(ftpp.x - joy.pixelInset.width / 2, joy.pixelInset.y, joy.pixelInset.width, joy.pixelInset.height);
-							joy.pixelInset = new UnityEngine.Rect(joy.pixelInset.x, ftpp.y - joy.pixelInset.width / 2, joy.pixelInset.width, joy.pixelInset.height);
+							joy.pixelInset = new UnityEngine.Rect(touchPos.x - joy.pixelInset.width / 2, joy.pixelInset.y, joy.pixelInset.width, joy.pixelInset.height);
+							joy.pixelInset = new UnityEngine.Rect(joy.pixelInset.x, touchPos.y - joy.pixelInset.width / 2, joy.pixelInset.width, joy.pixelInset.height);
 							((ThirdPersonController)(GetComponent(typeof(ThirdPersonController)))).h = joy.pixelInset.x / 2;
 							((ThirdPersonController)(GetComponent(typeof(ThirdPersonController)))).v = joy.pixelInset.y / 2;
 						}
