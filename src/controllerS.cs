@@ -44,7 +44,6 @@ public GUIStyle SkinMore;
 public GameObject hero;
 
 public GameObject points;
-private float pValue;
 
 public GameObject interScene;
 
@@ -228,14 +227,14 @@ if (GUI.Button(new Rect(Screen.width/8 , Screen.height/1.5f, Screen.width/4, Scr
 if (GUI.Button(new Rect(Screen.width/8 , Screen.height/6, Screen.width/4, Screen.width/4), " ", war1)){Application.LoadLevel ("scene1"); btn();}
 // The score is saved only when moving on to the newly unlocked battle, so that battle starts with
 // the points earned so far.
-if (GUI.Button(new Rect(Screen.width/1.6f , Screen.height/2.4f, Screen.width/4, Screen.width/4), " ", war2)){pValue = points.GetComponent<pointsS>().points;
-		PlayerPrefs.SetInt("pointsStored", (int)pValue ); Application.LoadLevel ("scene2"); btn();}
+if (GUI.Button(new Rect(Screen.width/1.6f , Screen.height/2.4f, Screen.width/4, Screen.width/4), " ", war2)){
+		PlayerPrefs.SetInt("pointsStored", points.GetComponent<pointsS>().points); Application.LoadLevel ("scene2"); btn();}
 }
 if (wars == 3){
 if (GUI.Button(new Rect(Screen.width/8 , Screen.height/6, Screen.width/4, Screen.width/4), " ", war1)){Application.LoadLevel ("scene1"); btn();}
 if (GUI.Button(new Rect(Screen.width/1.6f , Screen.height/2.4f, Screen.width/4, Screen.width/4), " ", war2)){ Application.LoadLevel ("scene2"); btn();}
-if (GUI.Button(new Rect(Screen.width/8 , Screen.height/1.5f, Screen.width/4, Screen.width/4), " ", war3)){pValue = points.GetComponent<pointsS>().points;
-		PlayerPrefs.SetInt("pointsStored", (int)pValue ); Application.LoadLevel ("scene3"); btn();}
+if (GUI.Button(new Rect(Screen.width/8 , Screen.height/1.5f, Screen.width/4, Screen.width/4), " ", war3)){
+		PlayerPrefs.SetInt("pointsStored", points.GetComponent<pointsS>().points); Application.LoadLevel ("scene3"); btn();}
 }
 		}
 
